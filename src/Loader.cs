@@ -1,0 +1,77 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Shows a loading overlay with a progress bar and percentage text while a scene loads
+/// asynchronously.
+/// </summary>
+public class Loader : MonoBehaviour
+{
+    public string unityLevelName;
+    public string screenLevelName;
+    public GameObject background;
+    public GameObject logo;
+    public GameObject levelText;
+    public GameObject loadingBar;
+    public GameObject loadinglevelText;
+    public int loadProgress = 0;
+    
+    // Start is called before the first frame update
+    void Start()
+    {
+        background.SetActive(false);
+        logo.SetActive(false);
+        levelText.SetActive(false);
+        loadingBar.SetActive(false);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+   /// <summary>
+   /// uln is the scene to load and sln is the caption shown on the overlay. The bar and text are
+   /// found by the tags "progressBar" and "text" after the overlay is activated, because inactive
+   /// objects are not returned by tag lookup.
+   /// </summary>
+   public IEnumerator displayLoadingScreen(string uln, string sln)
+	{
+    	background.SetActive(true);
+        logo.SetActive(true);
+        levelText.SetActive(true);
+    	loadingBar.SetActive(true);
+		
+		GameObject pb = GameObject.FindGameObjectWithTag("progressBar");	
+		GameObject text = GameObject.FindGameObjectWithTag("text");
+	
+        // The bar's X scale is set from loadProgress, which is in percent, while the loop below
+        // uses progress from 0 to 1. A leftover value of 90 would therefore draw the bar 90 times
+        // wide for the first frame.
+        pb.transform.localScale = new Vector3(loadProgress, pb.transform.localScale.y, pb.transform.localScale.z);
+        loadinglevelText.GetComponent<Text>().text = sln;
+        text.GetComponent<Text>().text = "Loading Progress " + loadProgress + " %";
+
+        AsyncOperation async = Application.LoadLevelAsync (uln);
+
+		// while the scene hasn't fully loaded, keep displaying the loading screen
+		while (!async.isDone) {
+            
+            // Converts to percent. Unity's async progress usually stops near 0.9 until activation,
+            // so the text can read 90 % just before the switch.
+            loadProgress = (int)(async.progress * 100);
+            text.GetComponent<Text>().text = "Loading Progress " + loadProgress + " %";
+            pb.transform.localScale = new Vector3(async.progress, pb.transform.localScale.y, pb.transform.localScale.z);
+			yield return null;		
+		}
+        // These lines only run if this object survives the scene change.
+        background.SetActive(false);
+        logo.SetActive(false);
+        levelText.SetActive(false);
+        loadingBar.SetActive(false);
+	}
+}
