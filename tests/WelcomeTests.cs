@@ -1,0 +1,70 @@
+using UnityEngine;
+using Xunit;
+
+public class WelcomeTests : Play
+{
+    [Fact]
+    public void NewPlayerNameIsUpperCasedAndGreetedAndABlankNameIsRefused()
+    {
+        Start("WelcomeScene");
+        Do("click NewPlayer");
+        Assert.True(Shows("field PlayerName: ") && Shows("button Valid: Valid"));
+        Do("type PlayerName   ", "click Valid");
+        Assert.True(Shows("button Valid: Valid"));
+        Do("type PlayerName thandi", "click Valid");
+        Assert.True(Shows("text WelcomeText: WELCOME THANDI"));
+        Assert.DoesNotContain("field PlayerName", Screen);
+        Assert.Equal("THANDI", Find("Welcome").GetComponent<Welcome>().playerName);
+    }
+
+    [Fact]
+    public void CancelGreetsTheLastPlayerOrPlayerTwo()
+    {
+        Start("WelcomeScene");
+        Do("click Cancel");
+        Assert.True(Shows("text WelcomeText: WELCOME PLAYER 2"));
+        PlayerPrefs.SetString("lastPlayer", "Sipho");
+        PlayerPrefs.Save();
+        Start("WelcomeScene");
+        Do("click Cancel");
+        Assert.True(Shows("text WelcomeText: WELCOME BACK SIPHO"));
+    }
+
+    [Fact]
+    public void GoSpaceAndEnterLoadTheGameScene()
+    {
+        foreach (string go in new[] { "click play", "key Space", "key KeypadEnter" })
+        {
+            Start("WelcomeScene");
+            Do("click Cancel", go);
+            Assert.True(Shows("button play: Loading..."), go);
+            Do("wait 1");
+            Assert.Equal("Player 2", PlayerManager.newPlayer2);
+            Assert.True(Host.Said.Contains("Scene 'MooRabaraba_Scene01' is not built here.") || Engine.LoadedScene == "MooRabaraba_Scene01", go);
+            Host.Said.Clear();
+        }
+    }
+
+    [Fact]
+    public void ExitLeavesTheFormFirstThenEndsAndGobackReturnsToTheMenu()
+    {
+        Start("WelcomeScene");
+        Do("click NewPlayer", "click Exit");
+        Assert.False(Host.Quit);
+        Assert.DoesNotContain("field PlayerName", Screen);
+        Do("click Goback");
+        Assert.StartsWith("scene IntroScene", Screen);
+        Start("WelcomeScene");
+        Do("click Exit");
+        Assert.True(Host.Quit);
+    }
+
+    [Fact]
+    public void SignedOutTheFacebookButtonsCannotBePressed()
+    {
+        Start("WelcomeScene");
+        foreach (string b in new[] { "Share", "Invite", "Moocoins", "Leaderboard" })
+            Assert.Contains(Lines, l => l.StartsWith("button " + b + ": ") && l.EndsWith("(cannot be pressed)"));
+        Assert.Equal("button Share cannot be pressed", Host.Run("click Share"));
+    }
+}
