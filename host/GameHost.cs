@@ -63,11 +63,11 @@ public class GameHost
     }
 
     /// <summary>Runs frames: at least <paramref name="count"/>, then while a request is under
-    /// way or a scene switch waits (up to 15 s of real time).</summary>
+    /// way (up to 15 s of real time) or a scene built in the last frames has not started.</summary>
     public void Frames(int count)
     {
         var clock = System.Diagnostics.Stopwatch.StartNew();
-        for (int i = 0; !Quit && (i < count || (Engine.PendingRequests > 0 && clock.Elapsed.TotalSeconds < 15)); i++)
+        for (int i = 0; !Quit && (i < count || Engine.frameCount - Engine.SceneFrame < 3 || (Engine.PendingRequests > 0 && clock.Elapsed.TotalSeconds < 15)); i++)
         {
             if (i >= count) System.Threading.Thread.Sleep(2);
             Engine.Frame();

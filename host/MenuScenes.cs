@@ -13,6 +13,8 @@ static partial class Scenes
     {
         ["IntroScene"] = Intro,
         ["WelcomeScene"] = Welcome,
+        ["MooRabaraba_Scene01"] = Game,
+        ["finalScene"] = Final,
     };
 
     public static readonly string[] RulesPages =

@@ -442,6 +442,7 @@ public class Player1 : MonoBehaviour
                     score += (n - 1) * PlayerPrefs.GetInt("trioBonus") * PlayerManager.instance.level;
 
                     UpdateUI.nb1 = (n - 1) * PlayerPrefs.GetInt("trioBonus") * PlayerManager.instance.level;
+                    UpdateUI.bonusTrio1 = true;
                 }
             }
 
@@ -539,6 +540,10 @@ public class Player1 : MonoBehaviour
         {
             GameManager.instance.NBCM = true;
             Invoking();
+            // Both sides now capture; the pause keeps this click from being read as the other
+            // side's capture in the same frame.
+            scriptbutton.isPaused = true;
+            StartCoroutine(stopgame(0.1f));
         }
         else
         {

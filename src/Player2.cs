@@ -440,6 +440,10 @@ public class Player2 : MonoBehaviour
         {
             GameManager.instance.NBCM = true;
             Invoking();
+            // Both sides now capture; the pause keeps this click from being read as the other
+            // side's capture in the same frame.
+            scriptbutton.isPaused = true;
+            StartCoroutine(stopgame(0.1f));
         }
         else GameManager.instance.checkIfGameOver();
     }

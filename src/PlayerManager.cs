@@ -105,6 +105,7 @@ public class PlayerManager : MonoBehaviour {
 	void Start () {
 	
 		isPaused=false;
+		Autosave ();
 
 		// A name set from elsewhere through the static newPlayer2 and newPlayerSet is applied
 		// before the last saved player is loaded.
@@ -114,7 +115,7 @@ public class PlayerManager : MonoBehaviour {
 		}
 
 		playerName = PlayerPrefs.GetString ("lastPlayer");	
-		if (PlayerPrefs.HasKey (playerName)) {
+		if (PlayerPrefs.HasKey (playerName) || currentPlayer2 == null) {
 			SetPlayer (playerName);
 		}
 		UM_AdManager.Init ();
@@ -167,13 +168,11 @@ public class PlayerManager : MonoBehaviour {
 		}
 		if (Input.GetKeyDown (KeyCode.Space)) {
 			if(isPaused){
-				// The flag is flipped after timeScale is set, so the first Space press sets
-				// timeScale to 1 and leaves isPaused true.
-				Time.timeScale=0;
+				Time.timeScale=1;
 				isPaused=false;
 			}
 			else{
-				Time.timeScale=1;
+				Time.timeScale=0;
 				isPaused=true;
 			}
 		}
@@ -206,12 +205,14 @@ public class PlayerManager : MonoBehaviour {
 	public void saveGame(){
 
 		if (replay) {
+			GameManager.testback = 2;
 			FBholder.actualscore=Player2_Score;
 			FBholder.Player_mark=pointsThisLevel2;
 			NotificationCenter.DefaultCenter.PostNotification(this,"exitgamecall");
 			replay = false;
 		}
 		if (nextStage) {
+			GameManager.testback = 3;
 			FBholder.actualscore=Player2_Score;
 			FBholder.Player_mark=pointsThisLevel2;
 			NotificationCenter.DefaultCenter.PostNotification(this,"exitgamecall");
@@ -265,7 +266,7 @@ public class PlayerManager : MonoBehaviour {
 
 			scriptbutton.testover = 1;
 		} else if (Player == 1) {
-			if (gameOver3) {
+			if (gameOver4) {
 				Player1_Score = Player1_Score+2*PlayerPrefs.GetInt("fastMove") * level;
 				Player1_Score = Player1_Score+2*PlayerPrefs.GetInt("capture") * instance.level;
 				pointsThisLevel1=Mathf.Floor(Player1_Score/25);

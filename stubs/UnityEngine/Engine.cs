@@ -31,12 +31,14 @@ namespace UnityEngine
         /// <summary>Tells what the screen shows, such as a scene that is not built here.</summary>
         public static Action<string> Say = Console.WriteLine;
         public static string LoadedScene { get; private set; } = "";
+        /// <summary>The frame in which the last scene was built.</summary>
+        public static int SceneFrame { get; private set; }
         public static bool QuitRequested { get; internal set; }
         public static int PendingRequests;
         public static bool SceneLoadPending { get { return pendingScene != null; } }
 
         internal static float time, unscaledTime, timeScale = 1;
-        internal static int frameCount;
+        public static int frameCount { get; internal set; }
         internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysHeld = new HashSet<KeyCode>();
         internal static readonly bool[] mouseDown = new bool[3], mouseUp = new bool[3], mouseHeld = new bool[3];
         internal static Vector3 mousePosition;
@@ -338,6 +340,7 @@ namespace UnityEngine
             coroutines.RemoveAll(c => !c.owner);
             invokes.RemoveAll(i => !i.owner);
             LoadedScene = name;
+            SceneFrame = frameCount;
             loading = true;
             bool built;
             try { built = build(); }
