@@ -63,13 +63,15 @@ public class GameHost
     }
 
     /// <summary>Runs frames: at least <paramref name="count"/>, then while a request is under
-    /// way (up to 15 s of real time) or a scene built in the last frames has not started.</summary>
+    /// way (up to 15 s of real time) and a few after it, or while a scene built in the last
+    /// frames has not started.</summary>
     public void Frames(int count)
     {
         var clock = System.Diagnostics.Stopwatch.StartNew();
-        for (int i = 0; !Quit && (i < count || Engine.frameCount - Engine.SceneFrame < 3 || (Engine.PendingRequests > 0 && clock.Elapsed.TotalSeconds < 15)); i++)
+        for (int i = 0; !Quit && (i < count || Engine.frameCount - Engine.SceneFrame < 3 || clock.Elapsed.TotalSeconds < 15 && Engine.PendingRequests > 0); i++)
         {
             if (i >= count) System.Threading.Thread.Sleep(2);
+            if (Engine.PendingRequests > 0) count = i + 3;
             Engine.Frame();
         }
     }

@@ -108,6 +108,8 @@ static partial class Scenes
         ui.t2 = Label("Time2Caption", canvas, "TIME").gameObject;
         ui.fly1 = Label("Fly1Caption", canvas, "FLY").gameObject;
         ui.computer = Label("Computer", canvas, "COMPUTER", false).gameObject;
+        Btn("NextLevel", canvas, "Next level", () => PlayerManager.instance.ChangeLevel());
+        Btn("Menu", canvas, "Menu", () => { PlayerManager.instance.menu = true; PlayerManager.instance.saveGame(); });
         Transform rules = RulesPanel(canvas, ui, ui.NextAstuce, ui.ExitAstuce, true);
         rules.Find("AstuceImage1").gameObject.SetActive(true);
         rules.Find("AstuceImage2").gameObject.SetActive(true);

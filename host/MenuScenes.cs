@@ -13,6 +13,7 @@ static partial class Scenes
     {
         ["IntroScene"] = Intro,
         ["WelcomeScene"] = Welcome,
+        ["moocoins"] = Moocoins,
         ["MooRabaraba_Scene01"] = Game,
         ["finalScene"] = Final,
     };

@@ -109,6 +109,9 @@ public class GameManager : MonoBehaviour
             Destroy(gameObject);
         }
         machinepaying = PlayerManager.machinepaying;
+        // A new game starts running, as Replay starts one, whichever way it was reached.
+        scriptbutton.testover = 0;
+        Time.timeScale = 1;
     }
 
     // Use this for initialization

@@ -494,7 +494,7 @@ public partial class MachinePlayer : MonoBehaviour {
 				goNextQ1 = lstdc.ToArray () [index];
 				// Free spots where CanMakeAtrio reports something are skipped, leaving those for
 				// the trio logic.
-				if (CanMakeAtrio (goNextQ1, MyColour) != null && CanMakeAtrio (goNextQ1, MyColour).Count != 0) {
+				if (CanMakeAtrio (goNextQ1, MyColourName) != null && CanMakeAtrio (goNextQ1, MyColourName).Count != 0) {
 					index++;
 				} else {
 				

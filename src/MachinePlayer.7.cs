@@ -42,7 +42,7 @@ public partial class MachinePlayer : MonoBehaviour {
 		List<GameObject> potentialPositions = this.FreePositions();
 		if (potentialPositions.Count != 0) {
 			foreach (GameObject potentialPosition in potentialPositions) {
-				if (this.CanMakeAtrio(potentialPosition, OppositeColour).Count != 0) {
+				if (this.CanMakeAtrio(potentialPosition, OppositeColourName).Count != 0) {
 					List<GameObject> aList = GameManager.instance.VoisinsDeCouleur(potentialPosition, OppositeColour);
 
 					List<GameObject> availableMillingPositions = this.CanMakeAtrio(potentialPosition, OppositeColourName);
@@ -749,7 +749,7 @@ public partial class MachinePlayer : MonoBehaviour {
 		List<GameObject> theFreePositions = this.FreePositions();
 		if (theFreePositions.Count != 0) {
 			foreach (GameObject aFreePosition in theFreePositions) {
-				if (this.CanMakeAtrio(aFreePosition, OppositeColour).Count != 0) {
+				if (this.CanMakeAtrio(aFreePosition, OppositeColourName).Count != 0) {
 					List<GameObject> P = this.CanMakeAtrio(aFreePosition, OppositeColourName);
 					
 					for (int i = 0; i < P.Count; i++) {

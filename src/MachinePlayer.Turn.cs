@@ -12,6 +12,26 @@ public partial class MachinePlayer : MonoBehaviour {
 	private static MachinePlayer _instance;
 
 	/// <summary>
+	/// Against the computer (PlayerManager.machinepaying), plays player 1's turn whenever the hand
+	/// is player 1's, through the nextPlay of the player's level (level 1 plays nextPlay0, level 5
+	/// nextPlay4), then hands the turn back to player 2.
+	/// </summary>
+	void Update() {
+		if (!GameManager.instance.machinepaying || GameManager.instance.hand != 1 || scriptbutton.isPaused
+			|| scriptbutton.testover == 1 || GameManager.instance.astuceDisplay || GameManager.instance.isGameOver) {
+			return;
+		}
+		switch (level) {
+			case 2: nextPlay1(); break;
+			case 3: nextPlay2(); break;
+			case 4: nextPlay3(); break;
+			case 5: nextPlay4(); break;
+			default: nextPlay0(); break;
+		}
+		GameManager.instance.hand = 2;
+	}
+
+	/// <summary>
 	/// The scene's MachinePlayer, found on first access and kept afterwards.
 	/// </summary>
 	public static MachinePlayer instance {

@@ -22,6 +22,8 @@ public class MenuTests : Play
     {
         Start("IntroScene");
         Quaternion before = Find("Canvas/Player1WinImage").transform.rotation;
+        Host.Frames(1);
+        Assert.NotEqual(before.eulerAngles, Find("Canvas/Player1WinImage").transform.rotation.eulerAngles);
         Do("click OK", "click Offline");
         Assert.True(Shows("button Single: Single") && Shows("button Duo: Duo") && Shows("button Back: Back"));
         Assert.DoesNotContain("button Offline", Screen);
@@ -29,7 +31,6 @@ public class MenuTests : Play
         Assert.DoesNotContain("button Single", Screen);
         Do("click Online");
         Assert.True(Shows("button JoinAnyone: Join anyone") && Shows("button JoinSpecific: A specific person"));
-        Assert.NotEqual(before.eulerAngles, Find("Canvas/Player1WinImage").transform.rotation.eulerAngles);
         Do("click Exit");
         Assert.True(Host.Quit);
     }

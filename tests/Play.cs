@@ -17,6 +17,7 @@ public abstract class Play : IDisposable
     {
         Environment.SetEnvironmentVariable("PLAYERPREFS", prefs);
         Environment.SetEnvironmentVariable("FB_USER", null);
+        PlayerPrefs.Reload();
     }
 
     public void Dispose() { File.Delete(prefs); }

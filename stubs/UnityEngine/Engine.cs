@@ -43,6 +43,8 @@ namespace UnityEngine
         internal static readonly bool[] mouseDown = new bool[3], mouseUp = new bool[3], mouseHeld = new bool[3];
         internal static Vector3 mousePosition;
 
+        static Engine() { System.Net.Http.HttpClient.DefaultProxy = new WWW.Proxy(); }
+
         internal static void AddRoot(GameObject go) { if (!go.asset && !roots.Contains(go)) roots.Add(go); }
         internal static void RemoveRoot(GameObject go) { roots.Remove(go); }
 

@@ -106,15 +106,16 @@ namespace UnityEngine
             File.WriteAllLines(FilePath, Values.Select(kv => Escape(kv.Key) + "\t" + (kv.Value is int ? "int" : kv.Value is float ? "float" : "string") + "\t" +
                 Escape(kv.Value is float f ? f.ToString("R", System.Globalization.CultureInfo.InvariantCulture) : kv.Value.ToString())));
         }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { Values.Remove(key); }
+        // A null key is taken as the empty key.
+        public static bool HasKey(string key) { return Values.ContainsKey(key ?? ""); }
+        public static void DeleteKey(string key) { Values.Remove(key ?? ""); }
         public static void DeleteAll() { Values.Clear(); }
-        public static void SetInt(string key, int value) { Values[key] = value; }
-        public static void SetFloat(string key, float value) { Values[key] = value; }
-        public static void SetString(string key, string value) { Values[key] = value ?? ""; }
-        public static int GetInt(string key, int defaultValue = 0) { object v; return Values.TryGetValue(key, out v) && v is int i ? i : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0) { object v; return Values.TryGetValue(key, out v) && v is float f ? f : defaultValue; }
-        public static string GetString(string key, string defaultValue = "") { object v; return Values.TryGetValue(key, out v) && v is string s ? s : defaultValue; }
+        public static void SetInt(string key, int value) { Values[key ?? ""] = value; }
+        public static void SetFloat(string key, float value) { Values[key ?? ""] = value; }
+        public static void SetString(string key, string value) { Values[key ?? ""] = value ?? ""; }
+        public static int GetInt(string key, int defaultValue = 0) { object v; return Values.TryGetValue(key ?? "", out v) && v is int i ? i : defaultValue; }
+        public static float GetFloat(string key, float defaultValue = 0) { object v; return Values.TryGetValue(key ?? "", out v) && v is float f ? f : defaultValue; }
+        public static string GetString(string key, string defaultValue = "") { object v; return Values.TryGetValue(key ?? "", out v) && v is string s ? s : defaultValue; }
     }
 
     /// <summary>One shared instance per name and type; prefabs are registered by the host, any
@@ -137,10 +138,26 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Sends its request with HttpClient (which honours http_proxy); error is null on success.</summary>
+    /// <summary>Sends its request with HttpClient, through the proxy that http_proxy names when the
+    /// request is made (see Proxy); error is null on success.</summary>
     public class WWW : YieldInstruction
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(15) };
+
+        /// <summary>The proxy of http_proxy as set when each request is made, for HttpClient and
+        /// WebRequest (HttpClient alone reads it once); unset, a loopback port where nothing
+        /// listens, so requests fail as offline. The engine makes it HttpClient.DefaultProxy.</summary>
+        internal class Proxy : System.Net.IWebProxy
+        {
+            public System.Net.ICredentials Credentials { get; set; }
+            public bool IsBypassed(Uri host) { return false; }
+            public Uri GetProxy(Uri destination)
+            {
+                string proxy = Environment.GetEnvironmentVariable("http_proxy");
+                return new Uri(string.IsNullOrEmpty(proxy) ? "http://127.0.0.1:0" : proxy);
+            }
+        }
+
         public string url;
         public string text { get; private set; } = "";
         public string error { get; private set; }
