@@ -13,6 +13,9 @@ static partial class Scenes
     {
         ["IntroScene"] = Intro,
         ["WelcomeScene"] = Welcome,
+        ["MooRabarabaNetworkingScene"] = NetworkingScene,
+        ["MyNetworkFinalScene"] = NetworkFinal,
+        ["NetworkConnexionScene"] = NetworkConnexion,
         ["moocoins"] = Moocoins,
         ["MooRabaraba_Scene01"] = Game,
         ["finalScene"] = Final,

@@ -829,6 +829,8 @@ public class OnClickRequestOwnership : Photon.MonoBehaviour
                 Application.LoadLevel("MyNetworkFinalScene");
 
                 t++;
+                // Cleared, so that the other pieces' Updates in this frame do not pay the bonus again.
+                MyNetworkGameManager.instance.isGameOver1 = false;
             }
         }
 
@@ -846,6 +848,7 @@ public class OnClickRequestOwnership : Photon.MonoBehaviour
                 MyNetworkGameManager.player2nameAtEnd = MyNetworkGameManager.instance.player2Name;
                 Application.LoadLevel("MyNetworkFinalScene");
                 t1++;
+                MyNetworkGameManager.instance.isGameOver2 = false;
             }
         }
 

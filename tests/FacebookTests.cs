@@ -10,30 +10,8 @@ using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
-public class FacebookTests : Play, IClassFixture<FacebookTests.Servers>, IDisposable
+public class FacebookTests : Play, IClassFixture<Servers>, IDisposable
 {
-    public class Servers : IDisposable
-    {
-        readonly Process process;
-        readonly string data = Path.Combine(Path.GetTempPath(), "moorabaraba-servers-" + Guid.NewGuid().ToString("N"));
-        public readonly string Proxy;
-
-        public Servers()
-        {
-            var free = new TcpListener(IPAddress.Loopback, 0);  // a free port (the relay takes the next one)
-            free.Start();
-            string port = ((IPEndPoint)free.LocalEndpoint).Port.ToString();
-            free.Stop();
-            var start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true };
-            foreach (string a in new[] { Path.Combine(AppContext.BaseDirectory, "Servers.dll"), port, data }) start.ArgumentList.Add(a);
-            process = Process.Start(start);
-            process.BeginErrorReadLine();
-            Proxy = "http://" + process.StandardOutput.ReadLine().Split(' ')[^1];
-        }
-
-        public void Dispose() { process.Kill(); File.Delete(data); }
-    }
-
     static readonly string[] Settings = { "http_proxy", "FB_USER", "FB_DATA", "FB_FRIENDS" };
     readonly string[] before = Array.ConvertAll(Settings, Environment.GetEnvironmentVariable);
     readonly string facebook = Path.Combine(Path.GetTempPath(), "moorabaraba-fb-" + Guid.NewGuid().ToString("N"));

@@ -4,4 +4,5 @@
 // Further loopback stand-ins (e.g. a Photon relay in Relay.cs) can be started here too.
 
 Backend.Start(args);
+Relay.Start(args);
 await Task.Delay(Timeout.Infinite);
