@@ -18,7 +18,7 @@ namespace UnityEngine
 
         static readonly List<GameObject> roots = new List<GameObject>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        static readonly List<(MonoBehaviour owner, string method, float due, float rate)> invokes = new List<(MonoBehaviour, string, float, float)>();
+        static readonly List<(MonoBehaviour owner, string method, float due)> invokes = new List<(MonoBehaviour, string, float)>();
         static readonly List<Object> toDestroy = new List<Object>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static string pendingScene;
@@ -35,7 +35,6 @@ namespace UnityEngine
         public static int SceneFrame { get; private set; }
         public static bool QuitRequested { get; internal set; }
         public static int PendingRequests;
-        public static bool SceneLoadPending { get { return pendingScene != null; } }
 
         internal static float time, unscaledTime, timeScale = 1;
         public static int frameCount { get; internal set; }
@@ -311,7 +310,7 @@ namespace UnityEngine
         static bool Ready(Coroutine co)
         {
             object w = co.waiting;
-            if (w == co || w is WaitForEndOfFrame) return true;
+            if (w == co) return true;
             if (w is float due) return time >= due;
             if (w is WWW www) return www.isDone;
             if (w is AsyncOperation op) return op.isDone;
@@ -319,11 +318,8 @@ namespace UnityEngine
             return true;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner) { foreach (Coroutine c in coroutines) if (c.owner == (object)owner) c.done = true; }
 
-        internal static void Invoke(MonoBehaviour owner, string method, float delay, float rate) { invokes.Add((owner, method, time + delay, rate)); }
-        internal static void CancelInvoke(MonoBehaviour owner, string method) { invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method)); }
-        internal static bool IsInvoking(MonoBehaviour owner, string method) { return invokes.Exists(i => i.owner == (object)owner && i.method == method); }
+        internal static void Invoke(MonoBehaviour owner, string method, float delay) { invokes.Add((owner, method, time + delay)); }
 
         // ---- scenes and quitting ----
         internal static AsyncOperation LoadScene(string name, bool async)
@@ -420,7 +416,6 @@ namespace UnityEngine
                 if (!inv.owner) { invokes.Remove(inv); continue; }
                 if (inv.due > time) continue;
                 invokes.Remove(inv);
-                if (inv.rate >= 0) invokes.Add((inv.owner, inv.method, time + Math.Max(inv.rate, Step), inv.rate));
                 CallMethod(inv.owner, inv.method, null);
             }
 
@@ -454,6 +449,5 @@ namespace UnityEngine
     {
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
-        public bool allowSceneActivation = true;
     }
 }

@@ -36,7 +36,6 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { Engine.Destroy(obj); }
         public static void Destroy(Object obj, float t) { Engine.Destroy(obj); }
-        public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object obj)
         {
             GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
@@ -140,7 +139,6 @@ namespace UnityEngine
         /// <summary>An active object by name, or by a path of names from a root ("a/b").</summary>
         public static GameObject Find(string name) { return Engine.Find(name, activeOnly: true); }
         public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
         public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.ActiveObjects().Where(g => g.tag == tag).ToArray(); }
     }
 
@@ -193,7 +191,6 @@ namespace UnityEngine
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
 
     public class MonoBehaviour : Behaviour
     {
@@ -201,14 +198,8 @@ namespace UnityEngine
         public bool useGUILayout = true;
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-        public Coroutine StartCoroutine(string method) { return StartCoroutine((IEnumerator)Engine.CallMethod(this, method, null)); }
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
-        public void Invoke(string method, float time) { Engine.Invoke(this, method, time, -1); }
-        public void InvokeRepeating(string method, float time, float rate) { Engine.Invoke(this, method, time, rate); }
-        public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-        public void CancelInvoke(string method) { Engine.CancelInvoke(this, method); }
-        public bool IsInvoking(string method) { return Engine.IsInvoking(this, method); }
+        public void Invoke(string method, float time) { Engine.Invoke(this, method, time); }
         public static void print(object message) { Debug.Log(message); }
     }
 }

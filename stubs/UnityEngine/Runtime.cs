@@ -11,7 +11,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get { return Engine.Step * Engine.timeScale; } }
-        public static float unscaledDeltaTime { get { return Engine.Step; } }
         public static float time { get { return Engine.time; } }
         public static float timeScale { get { return Engine.timeScale; } set { Engine.timeScale = value; } }
         public static int frameCount { get { return Engine.frameCount; } }
@@ -45,9 +44,7 @@ namespace UnityEngine
     {
         /// <summary>The folder of the game's data files, beside the program.</summary>
         public static string dataPath = Path.Combine(AppContext.BaseDirectory, "Data");
-        public static string persistentDataPath { get { return Path.GetDirectoryName(PlayerPrefs.FilePath); } }
         public static string loadedLevelName { get { return Engine.LoadedScene; } }
-        public static bool isPlaying { get { return true; } }
         public static void LoadLevel(string name) { Engine.LoadScene(name, false); }
         public static AsyncOperation LoadLevelAsync(string name) { return Engine.LoadScene(name, true); }
         public static void Quit() { Engine.Quit(); }

@@ -18,10 +18,7 @@ namespace UnityEngine
         public float distance;
         public Vector3 point;
         public Transform transform { get { return collider ? collider.transform : null; } }
-        public Rigidbody rigidbody { get { return collider ? collider.GetComponent<Rigidbody>() : null; } }
     }
-
-    public class Rigidbody : Component { }
 
     /// <summary>An orthographic camera: screen points map onto the plane it looks at, rays go along
     /// its forward axis.</summary>
@@ -80,7 +77,6 @@ namespace UnityEngine
         }
     }
     public class BoxCollider : Collider { }
-    public class MeshCollider : Collider { }
 
     public static class Physics
     {
@@ -123,7 +119,6 @@ namespace UnityEngine
         public Texture2D() : this(2, 2) { }
         public Texture2D(int width, int height) { this.width = width; this.height = height; pixels = new Color[width * height]; }
         public void SetPixels(Color[] colors) { pixels = (Color[])colors.Clone(); }
-        public Color[] GetPixels() { return (Color[])pixels.Clone(); }
         public void Apply() { }
     }
 
@@ -139,10 +134,7 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1;
-        public bool mute, loop;
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
         public void PlayOneShot(AudioClip clip) { }
     }
 }

@@ -17,17 +17,11 @@ namespace UnityEngine.UI
     public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1;
-    }
-    public class RawImage : Graphic
-    {
-        public Texture texture;
     }
 
     public class Selectable : Behaviour
     {
         public bool interactable = true;
-        public bool IsInteractable() { return interactable && enabled; }
     }
 
     public class Button : Selectable
@@ -40,10 +34,8 @@ namespace UnityEngine.UI
     public class InputField : Selectable
     {
         public class OnChangeEvent : UnityEvent<string> { }
-        public class SubmitEvent : UnityEvent<string> { }
         public Text textComponent;
         public OnChangeEvent onValueChanged = new OnChangeEvent();
-        public SubmitEvent onEndEdit = new SubmitEvent();
         string value = "";
         public string text
         {
@@ -85,7 +77,5 @@ namespace UnityEngine.UI
         {
             if (captionText && selected >= 0 && selected < options.Count) captionText.text = options[selected].text;
         }
-        public void ClearOptions() { options.Clear(); }
-        public void AddOptions(List<string> texts) { foreach (string t in texts) options.Add(new OptionData(t)); }
     }
 }
