@@ -54,26 +54,9 @@ static partial class Scenes
         r.refuse = Btn("Refuse", row.transform, "Refuse", null);
         m.boardelementreply = row;
 
-        row = Row("EltParty");
-        eltparty p = row.Add<eltparty>();
-        p.score = Label("Score", row.transform, "");
-        p.coins = Label("Coins", row.transform, "");
-        p.date = Label("Date", row.transform, "");
-        m.boardelementparty = row;
-
-        row = Row("RequestWaiting");
-        requestwaiting w = row.Add<requestwaiting>();
-        w.name = Label("Name", row.transform, "");
-        w.coins = Label("Coins", row.transform, "");
-        w.date = Label("Date", row.transform, "");
-        m.request = row;
-
-        row = Row("Reciving");
-        reciving v = row.Add<reciving>();
-        v.name = Label("Name", row.transform, "");
-        v.coins = Label("Coins", row.transform, "");
-        v.date = Label("Date", row.transform, "");
-        m.boardelementreceived = row;
+        m.boardelementparty = TextRow<eltparty>("EltParty", "score", "coins", "date");
+        m.request = TextRow<requestwaiting>("RequestWaiting", "name", "coins", "date");
+        m.boardelementreceived = TextRow<reciving>("Reciving", "name", "coins", "date");
     }
 
     /// <summary>A hidden panel with its list object and back button.</summary>
@@ -86,4 +69,13 @@ static partial class Scenes
     }
 
     static GameObject Row(string name) { return Engine.MakeAsset(Obj(name)); }
+
+    /// <summary>A row prefab whose script holds only texts, one child Text each.</summary>
+    static GameObject TextRow<T>(string name, params string[] fields) where T : Component
+    {
+        GameObject row = Row(name);
+        T script = row.Add<T>();
+        foreach (string f in fields) script.Set(f, Label(char.ToUpper(f[0]) + f.Substring(1), row.transform, ""));
+        return row;
+    }
 }
