@@ -22,7 +22,7 @@ public class CountriesFonctions : MonoBehaviour {
 	public static int nbrOfCountries;
 	public static JSONNode json;
 	/// <summary>
-	/// Static, so it outlives this component and every Start appends to it again.
+	/// Static, so it outlives this component; every Start fills it anew.
 	/// </summary>
 	public static List<Country> countriesList = new List<Country>(); 
 
@@ -40,6 +40,7 @@ public class CountriesFonctions : MonoBehaviour {
 		print ("pays 1: " + json ["pays"] [0] ["name"].Value);
 
 		/* Loop to store the diffrents elements of the json file in Country class */
+		countriesList.Clear();
 		for(int i = 0; i < nbrOfCountries ;i++){
 			
 			Country c = new Country (json["pays"][i]["name"].Value,json["pays"][i]["tel_prefix"].Value);

@@ -394,7 +394,7 @@ public partial class MachinePlayer:MonoBehaviour
 			if(isolatedMaxMill.Count>1)
 			{
 
-				int maxOccurence2=0;
+				int maxOccurence2=-1;
 				foreach(GameObject g in isolatedMaxMill)
 				{
 					if(GameManager.instance.VoisinsDeCouleur(g,MyColour).Count>maxOccurence2)
@@ -513,7 +513,7 @@ public partial class MachinePlayer:MonoBehaviour
 
 					if(isolatedMaxAfterChecking.Count>1)
 					{
-						int maxOccurence3=0;
+						int maxOccurence3=-1;
 						// This tiebreak iterates isolatedMax, not isolatedMaxAfterChecking.
 						foreach(GameObject g in isolatedMax)
 						{
@@ -625,8 +625,6 @@ public partial class MachinePlayer:MonoBehaviour
             Mills = MyPlayIfTrio2();
 			if (Mills.Count != 0)
 			{			
-				// TreatAfterMyPlayIfTrio returns null when every candidate has zero opponent and
-				// own neighbours and there is more than one candidate.
 				ToPosition=TreatAfterMyPlayIfTrio(Mills);
 				move(toMove, ToPosition);
 				tourCapture=true;

@@ -820,6 +820,7 @@ public class OnClickRequestOwnership : Photon.MonoBehaviour
             if(MyNetworkGameManager.instance.isGameOver1)
             {
                 UpdateScore(2, PointsToAdd * MyNetworkGameManager.instance.NbPiecesRestantes("PieceForPlayer2"));
+                SaveHighScore();
                 MyNetworkGameManager.bonus2AtEnd = PointsToAdd * MyNetworkGameManager.instance.NbPiecesRestantes("PieceForPlayer2");
                 MyNetworkGameManager.highScoreAtEnd = PlayerPrefs.GetInt("Score");
                 MyNetworkGameManager.player1scoreAtEnd = MyNetworkGameManager.instance.Player1Score;
@@ -840,6 +841,7 @@ public class OnClickRequestOwnership : Photon.MonoBehaviour
             {
 
                 UpdateScore(1, PointsToAdd * MyNetworkGameManager.instance.NbPiecesRestantes("PieceForPlayer1"));
+                SaveHighScore();
                 MyNetworkGameManager.bonus1AtEnd = PointsToAdd * MyNetworkGameManager.instance.NbPiecesRestantes("PieceForPlayer1");
                 MyNetworkGameManager.highScoreAtEnd = PlayerPrefs.GetInt("Score");
                 MyNetworkGameManager.player1scoreAtEnd = MyNetworkGameManager.instance.Player1Score;

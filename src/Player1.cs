@@ -39,6 +39,7 @@ public class Player1 : MonoBehaviour
     public AudioSource soncritiq;
 
     public static float TimeFromLastPlay = 0;
+    static int clockFrame = -1;
     public static int score = 0;
 
     public static float pointsThisLevel = 0;
@@ -306,12 +307,10 @@ public class Player1 : MonoBehaviour
             }
         }
 
-        if (firstPlay)
+        // The side's clock since its last move; every cow runs this, so it counts once a frame.
+        if (clockFrame != Time.frameCount)
         {
-            TimeFromLastPlay = 0f;
-        }
-        else
-        {
+            clockFrame = Time.frameCount;
             TimeFromLastPlay += Time.deltaTime;
         }
 

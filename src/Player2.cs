@@ -33,6 +33,7 @@ public class Player2 : MonoBehaviour
     public AudioClip son;
     public AudioSource soncritiq;
     public static float TimeFromLastPlay;
+    static int clockFrame = -1;
     public static int score;
     public static float pointsThisLevel;
     private GameObject obj;
@@ -271,13 +272,10 @@ public class Player2 : MonoBehaviour
             }
         }
 
-        // The move timer starts only after the first move has been made.
-        if (firstPlay)
+        // The side's clock since its last move; every cow runs this, so it counts once a frame.
+        if (clockFrame != Time.frameCount)
         {
-            TimeFromLastPlay = 0f;
-        }
-        else
-        {
+            clockFrame = Time.frameCount;
             TimeFromLastPlay += Time.deltaTime;
         }
         PlayerManager.instance.Player2_Score = score;

@@ -105,19 +105,21 @@ public class PlayerManager : MonoBehaviour {
 	void Start () {
 	
 		isPaused=false;
-		Autosave ();
 
 		// A name set from elsewhere through the static newPlayer2 and newPlayerSet is applied
-		// before the last saved player is loaded.
-		if (newPlayerSet) {
+		// before Autosave, which keeps it as the first last player; with none, the last saved
+		// player is loaded.
+		if (newPlayerSet && !string.IsNullOrEmpty (newPlayer2)) {
 			SetPlayer (newPlayer2);	
-			newPlayerSet = false;
+			Autosave ();
+		} else {
+			Autosave ();
+			playerName = PlayerPrefs.GetString ("lastPlayer");	
+			if (PlayerPrefs.HasKey (playerName) || currentPlayer2 == null) {
+				SetPlayer (playerName);
+			}
 		}
-
-		playerName = PlayerPrefs.GetString ("lastPlayer");	
-		if (PlayerPrefs.HasKey (playerName) || currentPlayer2 == null) {
-			SetPlayer (playerName);
-		}
+		newPlayerSet = false;
 		UM_AdManager.Init ();
 	}
 
@@ -163,7 +165,7 @@ public class PlayerManager : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (newPlayerSet) {
-			SetPlayer (newPlayer2);	
+			SetPlayer (string.IsNullOrEmpty (newPlayer2) ? PlayerPrefs.GetString ("lastPlayer") : newPlayer2);	
 			newPlayerSet = false;
 		}
 		if (Input.GetKeyDown (KeyCode.Space)) {

@@ -145,4 +145,14 @@ public class ComputerTests : Play
         ComputerToPlay(level, new[] { 1, 8 }, new[] { 22, 23 });
         Assert.Equal("PieceForPlayer1", On(24));
     }
+
+    /// <summary>Two points would each complete the person's line and no point beside either is
+    /// free: the tie-breaks still pick one, the computer places there and hands the turn back.</summary>
+    [Fact]
+    public void ComputerBlocksWhenNoThreatenedPointHasAFreeNeighbour()
+    {
+        ComputerToPlay(5, new int[0], new[] { 22, 1, 14, 11, 3, 5 });
+        Assert.Single(GameManager.instance.PositionsTemp, p => On(p) == "PieceForPlayer1");
+        Assert.Equal(2, GameManager.instance.hand);
+    }
 }

@@ -59,16 +59,21 @@ public class GameTests : Play
     {
         int a = StartDuo(), b = 3 - a;
         string turnB = b == 1 ? "text Instruction: Player 1  Turn" : "text Instruction: Your Turn";
-        Do("tap Pos2");
+        Do("wait 6", "tap Pos2");
         Assert.True(Shows("text Bonus" + a + ":  + 10") && Shows("text Score" + a + ": 10") && Shows(turnB));
         Do("wait 2");
         Assert.DoesNotContain("text Bonus" + a, Screen);
         Assert.True(Shows("text Timer: 0:02"));
-        Do("tap Pos4", "tap Pos3", "tap Pos5", "tap Pos10", "tap Pos7", "tap Pos22", "tap Pos8");
+        // The move bonus counts the time since that side's previous move: 15 s, then 61 s.
+        Do("tap Pos4", "wait 15", "tap Pos3");
+        Assert.True(Shows("text Bonus" + a + ":  + 5"));
+        Do("tap Pos5", "wait 61", "tap Pos10");
+        Assert.True(Shows("text Bonus" + a + ":  + 1"));
+        Do("tap Pos7", "tap Pos22", "tap Pos8");
         Do("tap Pos1");
         Assert.True(Shows("text Bonus" + a + ": many mill + 25"));
         Assert.Contains("capture a piece", Screen.ToLower());
-        Assert.Equal(5 * 10 + 25, a == 1 ? Player1.score : Player2.score);
+        Assert.Equal(10 + 5 + 1 + 2 * 10 + 25, a == 1 ? Player1.score : Player2.score);
     }
 
     [Fact]

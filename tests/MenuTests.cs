@@ -68,5 +68,7 @@ public class MenuTests : Play
         Do("wait 1");
         Assert.StartsWith("scene WelcomeScene", Screen);
         Assert.True(PlayerManager.machinepaying);
+        Do("click Goback");
+        Assert.Contains("dropdown Country: Select your country (52 choices)", Screen);
     }
 }

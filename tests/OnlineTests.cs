@@ -343,5 +343,6 @@ public class OnlineTests : Play, IClassFixture<Servers>, IDisposable
         Do("wait 2");
         Assert.StartsWith("scene MyNetworkFinalScene", Screen);
         Assert.True(Shows("text Score2: 50") && Shows("text Bonus2: 50 +") && Shows("text Credits: congratulations  sipho you Won!!!!"));
+        Assert.True(Shows("text BestScore: 50") && PlayerPrefs.GetInt("Score") == 50);
     }
 }

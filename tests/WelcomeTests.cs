@@ -45,6 +45,30 @@ public class WelcomeTests : Play
         }
     }
 
+    /// <summary>A run from a fresh file with a typed name, left with Escape; the next run's Go with
+    /// no name, then another typed name, each game saved through Menu.</summary>
+    [Fact]
+    public void TheChosenNameIsPlayedAndSavedAndGoWithNoNamePlaysTheLastPlayer()
+    {
+        PlayerPrefs.SetInt("Tutorial_OK", 1);
+        PlayerPrefs.Save();
+        Start("IntroScene");
+        Do("click OK", "click Offline", "click Single", "wait 1", "click NewPlayer", "type PlayerName thandi", "click Valid", "click play", "wait 1");
+        Assert.Equal("THANDI", PlayerManager.instance.playerName);
+        Do("key Escape");
+        Assert.True(Host.Quit);
+        PlayerPrefs.Reload();
+        Assert.Equal("THANDI", PlayerPrefs.GetString("lastPlayer"));
+        Start("IntroScene");
+        Do("click OK", "click Offline", "click Single", "wait 1", "click play", "wait 1");
+        Assert.Equal("THANDI", PlayerManager.instance.playerName);
+        Do("click Menu", "click NewPlayer", "type PlayerName sipho", "click Valid", "click play", "wait 1");
+        Assert.Equal("SIPHO", PlayerManager.instance.playerName);
+        Do("click Menu", "click play", "wait 1");
+        Assert.Equal("SIPHO", PlayerManager.instance.playerName);
+        Assert.True(PlayerPrefs.HasKey("THANDI") && PlayerPrefs.HasKey("SIPHO"));
+    }
+
     [Fact]
     public void ExitLeavesTheFormFirstThenEndsAndGobackReturnsToTheMenu()
     {
