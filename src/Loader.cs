@@ -49,10 +49,8 @@ public class Loader : MonoBehaviour
 		GameObject pb = GameObject.FindGameObjectWithTag("progressBar");	
 		GameObject text = GameObject.FindGameObjectWithTag("text");
 	
-        // The bar's X scale is set from loadProgress, which is in percent, while the loop below
-        // uses progress from 0 to 1. A leftover value of 90 would therefore draw the bar 90 times
-        // wide for the first frame.
-        pb.transform.localScale = new Vector3(loadProgress, pb.transform.localScale.y, pb.transform.localScale.z);
+        // loadProgress is in percent, the bar's X scale from 0 to 1 as in the loop below.
+        pb.transform.localScale = new Vector3(loadProgress / 100f, pb.transform.localScale.y, pb.transform.localScale.z);
         loadinglevelText.GetComponent<Text>().text = sln;
         text.GetComponent<Text>().text = "Loading Progress " + loadProgress + " %";
 

@@ -124,9 +124,8 @@ public class PlayerManager : MonoBehaviour {
 	}
 
 	public void SetlastPlayers(){
-		// This is a substring check on the comma-joined list, so a name contained inside an
-		// already stored name is not appended.
-		if (!PlayerPrefs.GetString ("lastPlayers").Contains (playerName)) {
+		// The name is looked up among the comma-joined names, each whole.
+		if (System.Array.IndexOf (PlayerPrefs.GetString ("lastPlayers").Split (','), playerName) < 0) {
 			PlayerPrefs.SetString ("lastPlayers", PlayerPrefs.GetString ("lastPlayers") + "," + playerName);
 		}
 		players = PlayerPrefs.GetString ("lastPlayers");
@@ -347,7 +346,7 @@ public class Popup {
 				listEntry = GUI.SelectionGrid (listRect, listEntry, listContent, 1, listStyle);
 			}	
 			if (done)
-				showList = true;
+				showList = false;
 			return done;																							
 		}
 	}

@@ -49,7 +49,7 @@ public class UpdateUI : MonoBehaviour
     public static int moving = 0;
     /// <summary>
     /// m is 0 until a requested tutorial has been reset to its first page, then 1. Being static, it
-    /// is not reset when this component is recreated.
+    /// is not reset when this component is recreated; ExitAstuce clears it when the tutorial closes.
     /// </summary>
     public static int m=0;
 
@@ -558,8 +558,7 @@ public class UpdateUI : MonoBehaviour
         else TimeInSeconds = 0;
         
         second = Mathf.Floor(TimeInSeconds);
-        // Below 59 s the minutes stay 0 and the seconds are floored; from there on the seconds are
-        // rounded.
+        // Below 59 s the minutes stay 0; the seconds are floored throughout.
         if (Mathf.Ceil(TimeInSeconds) >= 59)
         {
             minutes = Mathf.Floor(TimeInSeconds / 60);
@@ -570,7 +569,7 @@ public class UpdateUI : MonoBehaviour
                 hours = Mathf.Floor(minutes / 60);
                 minutes = Mathf.Floor(minutes % 60);
             }
-            second = Mathf.Round(TimeInSeconds % 60);
+            second = Mathf.Floor(TimeInSeconds % 60);
         }
         if (second < 10)
         {
@@ -616,13 +615,15 @@ public class UpdateUI : MonoBehaviour
         pageAstuceEnCours1 = false;
 
         scriptbutton.resuming = true;
-        // The game stays paused and displayTutorial stays set until the tutorial is finished;
-        // resuming is raised in both cases.
-        if (PlayerPrefs.GetInt("Tutorial_OK") == 1) {
+        // The game stays paused and displayTutorial stays set until the tutorial is finished (or
+        // its last page reached); resuming is raised in both cases. A tutorial requested again
+        // starts from its first page.
+        if (PlayerPrefs.GetInt("Tutorial_OK") == 1 || moving == 3) {
            
             scriptbutton.resuming = true;
             scriptbutton.isPaused = false;
             displayTutorial = false;
+            m = 0;
         }
         
         // The tutorial is marked as done only after the final page has been reached; exiting
@@ -728,7 +729,7 @@ public class UpdateUI : MonoBehaviour
             else if (pageAstuceEnCours1)
             {
                 astuce.SetActive(false);
-                nextAstuceButton.SetActive(true);
+                nextAstuceButton.SetActive(false);
                 aim.SetActive(true);
                 exitAstuceButton.SetActive(true);
                 pageAimEnCours = true;

@@ -78,19 +78,18 @@ public class Welcome : MonoBehaviour {
 	private void Update() {
 
 		//if typing enter, launch the game
-		if (Input.GetKeyDown(KeyCode.KeypadEnter)){
-			// Enter and Space both start the game even while a name is being typed, so playerName
-			// may still hold an earlier value.
+		if ((Input.GetKeyDown(KeyCode.KeypadEnter) || Input.GetKeyDown(KeyCode.Return)) && !newPlayed){
+			// Enter and Space start the game only once no name is being typed.
 			StartGame();
 		}
 		
-		//if escape then quit the game
+		//if escape then leave the name form or quit the game, as Exit does
 		if (Input.GetKeyDown(KeyCode.Escape)){
-			Application.Quit();
+			Exit();
 		}
 		
 		//if space if typed then launch the game
-		if (Input.GetKeyDown(KeyCode.Space)){
+		if (Input.GetKeyDown(KeyCode.Space) && !newPlayed){
 			StartGame();
 		}
 	}
@@ -113,6 +112,7 @@ public class Welcome : MonoBehaviour {
 
 	public void CancelCreating(){
 		//If a click on the cancel button
+		newPlayed = false;
 		LabelText.gameObject.SetActive(false);
 		ValidButton.gameObject.SetActive(false);
 		PlayerNameText.gameObject.SetActive(false);
@@ -137,13 +137,14 @@ public class Welcome : MonoBehaviour {
 
 	public void NameTextChange( ){
 		//make the name typed in upper case
-		PlayerNameText.textComponent.text=PlayerNameText.textComponent.text.ToUpper();
+		PlayerNameText.text=PlayerNameText.text.ToUpper();
 	}
 
 	public void ValidPlayer(){
 			//Once a player name is validated, it become the nez player
-		if (PlayerNameText.textComponent.text.Trim()!=string.Empty) {
-			WelcomeText.text= "WELCOME "+PlayerNameText.textComponent.text; 
+		if (PlayerNameText.text.Trim()!=string.Empty) {
+			newPlayed = false;
+			WelcomeText.text= "WELCOME "+PlayerNameText.text; 
 			
 			GoButton.gameObject.SetActive(true);
 			WelcomeText.gameObject.SetActive(true);
@@ -153,7 +154,7 @@ public class Welcome : MonoBehaviour {
 			ValidButton.gameObject.SetActive(false);
 			PlayerNameText.gameObject.SetActive(false);
 			
-			playerName=PlayerNameText.textComponent.text;
+			playerName=PlayerNameText.text;
 		}
 	}
 	

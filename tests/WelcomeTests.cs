@@ -11,7 +11,13 @@ public class WelcomeTests : Play
         Assert.True(Shows("field PlayerName: ") && Shows("button Valid: Valid"));
         Do("type PlayerName   ", "click Valid");
         Assert.True(Shows("button Valid: Valid"));
-        Do("type PlayerName thandi", "click Valid");
+        var log = new System.IO.StringWriter();
+        System.IO.TextWriter stderr = System.Console.Error;
+        System.Console.SetError(log);
+        Do("type PlayerName thandi", "key Space");
+        System.Console.SetError(stderr);
+        Assert.True(Shows("field PlayerName: THANDI") && !log.ToString().Contains("exception"), "a space typed in the name starts no game: " + log);
+        Do("click Valid");
         Assert.True(Shows("text WelcomeText: WELCOME THANDI"));
         Assert.DoesNotContain("field PlayerName", Screen);
         Assert.Equal("THANDI", Find("Welcome").GetComponent<Welcome>().playerName);
@@ -70,17 +76,20 @@ public class WelcomeTests : Play
     }
 
     [Fact]
-    public void ExitLeavesTheFormFirstThenEndsAndGobackReturnsToTheMenu()
+    public void ExitOrEscapeLeavesTheFormFirstThenEndsAndGobackReturnsToTheMenu()
     {
+        foreach (string exit in new[] { "click Exit", "key Escape" })
+        {
+            Start("WelcomeScene");
+            Do("click NewPlayer", exit);
+            Assert.False(Host.Quit, exit);
+            Assert.DoesNotContain("field PlayerName", Screen);
+            Do(exit);
+            Assert.True(Host.Quit, exit);
+        }
         Start("WelcomeScene");
-        Do("click NewPlayer", "click Exit");
-        Assert.False(Host.Quit);
-        Assert.DoesNotContain("field PlayerName", Screen);
         Do("click Goback");
         Assert.StartsWith("scene IntroScene", Screen);
-        Start("WelcomeScene");
-        Do("click Exit");
-        Assert.True(Host.Quit);
     }
 
     [Fact]

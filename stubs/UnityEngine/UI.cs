@@ -42,6 +42,7 @@ namespace UnityEngine.UI
             get { return value; }
             set
             {
+                if (this.value == (value ?? "")) return;
                 this.value = value ?? "";
                 if (textComponent) textComponent.text = this.value;
                 onValueChanged.Invoke(this.value);
