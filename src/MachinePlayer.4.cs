@@ -626,7 +626,7 @@ public partial class MachinePlayer : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Moves the chosen opponent piece into a free prison slot. The capture flag is cleared even
+	/// Moves the chosen opponent piece into a free prison slot. The capture flags are cleared even
 	/// when nothing was moved, so the turn never stalls waiting for a capture.
 	/// </summary>
 	public void Capture0(){
@@ -636,6 +636,7 @@ public partial class MachinePlayer : MonoBehaviour {
 			move (goToCapture.transform.GetChild(0).gameObject, toKeep);
 		}
 		List<GameObject> lstcp1 = ColouredPositions (OppositeColour);
+		tourCapture = false;
 		GameManager.instance.Player1MustCapture = false;
 
 	}

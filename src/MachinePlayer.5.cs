@@ -84,6 +84,10 @@ public partial class MachinePlayer : MonoBehaviour {
 								}
 							}
 						}
+						if (trio != null)
+						{
+							break;
+						}
 					}
 					if (trio != null)
 					{
@@ -413,8 +417,7 @@ public partial class MachinePlayer : MonoBehaviour {
 			List<GameObject> free = FreePositions();
 			if (free.Count != 0)
 			{
-				// Starts at index 1, so the first free point is never considered here.
-				for (int j = 1; j < free.Count && !bTrouve; j++)
+				for (int j = 0; j < free.Count && !bTrouve; j++)
 				{
 					oppositePosition = free.ToArray()[j];
 					if (ColouredCouple(oppositePosition, OppositeColour) != null && ColouredCouple(oppositePosition, OppositeColour).Count > 2)
@@ -605,7 +608,7 @@ public partial class MachinePlayer : MonoBehaviour {
 	{
 		GameObject capturedToken = getElementToCapture();//the element to capture
 		// The captured piece is moved only when both a target and a keep point exist; otherwise
-		// the turn still clears Player1MustCapture.
+		// the turn still clears tourCapture and Player1MustCapture.
 		GameObject nextPosition = this.TokeepPosition();
 		if (capturedToken != null && nextPosition != null)
 		{
@@ -618,6 +621,7 @@ public partial class MachinePlayer : MonoBehaviour {
 			Debug.Log("GAME OVER! Red player has no more coin on the board");
 		}
 
+		tourCapture = false;
 		GameManager.instance.Player1MustCapture = false;
 	}
 

@@ -109,7 +109,7 @@ public partial class MachinePlayer : MonoBehaviour {
 					
 					for (int i = 0; i < P.Count; i++) {
 						if (GameManager.instance.Mill(P.ToArray()[i])) {
-							if (this.nbTriosRouges != this.ColouredPositions(OppositeColour).Count) {
+							if (this.nbTriosRouges == this.ColouredPositions(OppositeColour).Count) {
 								aList.Add(P.ToArray()[i]);
 							}
 						} else {
@@ -427,6 +427,7 @@ public partial class MachinePlayer : MonoBehaviour {
 		if (theOppositeColouredPositions.Count == 0) {
 			Debug.Log("GAME OVER! Red player has no more coin on the board");
 		}
+		tourCapture = false;
 		GameManager.instance.Player1MustCapture = false;
 
 	}
@@ -705,6 +706,7 @@ public partial class MachinePlayer : MonoBehaviour {
 			Debug.Log("GAME OVER! Red player has no more coin on the board");
 		}
 		// Cleared even when no capture happened, so the turn does not wait for one.
+		tourCapture = false;
 		GameManager.instance.Player1MustCapture = false;
 	}
 

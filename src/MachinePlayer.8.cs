@@ -514,8 +514,7 @@ public partial class MachinePlayer:MonoBehaviour
 					if(isolatedMaxAfterChecking.Count>1)
 					{
 						int maxOccurence3=-1;
-						// This tiebreak iterates isolatedMax, not isolatedMaxAfterChecking.
-						foreach(GameObject g in isolatedMax)
+						foreach(GameObject g in isolatedMaxAfterChecking)
 						{
 							if(GameManager.instance.VoisinsLibre(g).Count>maxOccurence3)
 							{
@@ -605,7 +604,8 @@ public partial class MachinePlayer:MonoBehaviour
 			Debug.Log ("GAME OVER! Red player has no more coin on the board");
         }
 
-        // Clears the pending-capture flag whether or not a capture was made.
+        // Clears the pending-capture flags whether or not a capture was made.
+        tourCapture = false;
         GameManager.instance.Player1MustCapture = false;
     }
 

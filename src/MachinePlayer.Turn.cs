@@ -55,7 +55,7 @@ public partial class MachinePlayer : MonoBehaviour {
 	// traitementIfTrio before moving and clear it.
 	public bool willBreak = false;
 
-	// True while the piece being moved is a captured one; move() clears it.
+	// True while the piece being moved is a captured one; move() or the Capture method clears it.
 	public bool tourCapture = false;
 
 	// Set by move() once a capture has been made.

@@ -117,8 +117,8 @@ public partial class MachinePlayer : MonoBehaviour {
                 return GameManager.instance.FindPositionWithName("Pos12").gameObject;
             }else if(tr2 == GameManager.instance.FindPositionWithName("Pos4").gameObject && GameManager.instance.FindPositionWithName("Pos19").gameObject.GetComponent<Plane>().item == false){
                 return GameManager.instance.FindPositionWithName("Pos19").gameObject;
-            }else if(tr2 == GameManager.instance.FindPositionWithName("Pos19").gameObject && GameManager.instance.FindPositionWithName("Pos10").gameObject.GetComponent<Plane>().item == false){
-                return GameManager.instance.FindPositionWithName("Pos10").gameObject;
+            }else if(tr2 == GameManager.instance.FindPositionWithName("Pos19").gameObject && GameManager.instance.FindPositionWithName("Pos4").gameObject.GetComponent<Plane>().item == false){
+                return GameManager.instance.FindPositionWithName("Pos4").gameObject;
             }
 
 		}else if(tr1 == GameManager.instance.FindPositionWithName("Pos10").gameObject){

@@ -96,8 +96,9 @@ public class ComputerTests : Play
     }
 
     /// <summary>A game at <paramref name="level"/> where the computer waits while the listed cows
-    /// are taken from the reserves to their points; then it is the computer's turn.</summary>
-    void ComputerToPlay(int level, int[] p1, int[] p2)
+    /// are taken from the reserves to their points (with <paramref name="allPlaced"/>, the rest to
+    /// the prisons, as captured) and <paramref name="before"/> runs; then it is the computer's turn.</summary>
+    void ComputerToPlay(int level, int[] p1, int[] p2, bool allPlaced = false, System.Action before = null)
     {
         PlayerPrefs.SetInt("Tutorial_OK", 1);
         PlayerPrefs.SetString("lastPlayer", "ZOLA");
@@ -114,8 +115,11 @@ public class ComputerTests : Play
                 cow.SetParent(to);
                 cow.position = to.position;
             }
-            if (side == 2) verifyclick.actualpos = points.Length;
+            for (int i = points.Length; allPlaced && i < 12; i++)
+                reserve.GetChild(i).GetChild(0).SetParent(GameObject.Find("PrisonForPlayer" + (3 - side)).transform.GetChild(i));
+            if (side == 2) verifyclick.actualpos = allPlaced ? 12 : points.Length;
         }
+        before?.Invoke();
         GameManager.instance.machinepaying = true;
         GameManager.instance.hand = 1;
         Do("wait 0.1");
@@ -123,16 +127,56 @@ public class ComputerTests : Play
 
     static string On(int point) { return On(GameObject.Find("Pos" + point)); }
 
+    /// <summary>While placing, the capture spares the person's mills while a cow of theirs stands
+    /// outside one; at level 3 every cow that could close a line stands in a mill.</summary>
     [Theory]
-    [InlineData(4)]
-    [InlineData(5)]
-    public void ComputerCompletesItsOwnLineFirstAndCapturesACowOutsideAMill(int level)
+    [InlineData(3, new[] { 16, 17, 18, 19, 20, 21, 5 }, new[] { 5 })]
+    [InlineData(4, new[] { 16, 17, 18, 22, 23, 12 }, new[] { 22, 23, 12 })]
+    [InlineData(5, new[] { 16, 17, 18, 22, 23, 12 }, new[] { 22, 23, 12 })]
+    public void ComputerCompletesItsOwnLineFirstAndCapturesACowOutsideAMill(int level, int[] person, int[] outside)
     {
-        ComputerToPlay(level, new[] { 1, 2 }, new[] { 16, 17, 18, 22, 23, 12 });
+        ComputerToPlay(level, new[] { 1, 2 }, person);
         Assert.Equal("PieceForPlayer1", On(3));
-        Assert.Equal(new[] { 16, 17, 18 }.Select(On), Enumerable.Repeat("PieceForPlayer2", 3));
-        Assert.Equal(2, new[] { 22, 23, 12 }.Count(p => On(p) == "PieceForPlayer2"));
+        Assert.All(person.Except(outside), p => Assert.Equal("PieceForPlayer2", On(p)));
+        Assert.Equal(outside.Length - 1, outside.Count(p => On(p) == "PieceForPlayer2"));
         Assert.Equal(2, GameManager.instance.hand);
+    }
+
+    /// <summary>The computer closes a line while the person has no cow on the board: nothing to
+    /// capture, and its next turn is a plain placement.</summary>
+    [Theory]
+    [InlineData(1)]
+    [InlineData(2)]
+    public void ComputerClosesALineWithNothingToCaptureThenPlaysOn(int level)
+    {
+        ComputerToPlay(level, new[] { 1, 2 }, new int[0]);
+        Assert.Equal("PieceForPlayer1", On(3));
+        Do("tap Pos24");
+        Assert.Equal(2, GameManager.instance.hand);
+        Assert.Equal(8, Find("PiecesForPlayer1").GetComponentsInChildren<Player1>(true).Length);
+    }
+
+    /// <summary>All cows placed, level 2: the computer slides the cow on <paramref name="from"/> to
+    /// <paramref name="to"/>, closing its line, and captures. The cows on <paramref name="back"/>
+    /// have just left a mill at <paramref name="to"/>, so they may not go back there yet.</summary>
+    [Theory]
+    [InlineData(new[] { 5, 11, 19, 24 }, new int[0], 5, 4)]
+    [InlineData(new[] { 2, 3, 4, 7, 10 }, new[] { 2, 10 }, 4, 1)]
+    public void ComputerSlidesACowToCloseItsLine(int[] cows, int[] back, int from, int to)
+    {
+        int[] person = { 13, 16, 18, 20, 23 };
+        ComputerToPlay(2, cows, person, true, () =>
+        {
+            foreach (int p in back)
+            {
+                Player1 cow = GameObject.Find("Pos" + p).transform.GetChild(0).GetComponent<Player1>();
+                cow.iswastrio = true;
+                cow.postrio = "Pos" + to;
+            }
+        });
+        Assert.Equal(".", On(from));
+        Assert.Equal("PieceForPlayer1", On(to));
+        Assert.Equal(4, person.Count(p => On(p) == "PieceForPlayer2"));
     }
 
     [Theory]
