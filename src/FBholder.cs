@@ -170,7 +170,7 @@ public void startmoocoins(){
      */
 	private IEnumerator UserInvitation(string iduser,string iduserinvited)
 	{
-		string url = "http://backend.example/Moocoins/Invited/create?token=" + PlayerPrefs.GetString ("token") + "";
+		string url = "http://backend.example/Moocoins/Invited/create";
 		//set user's data on json format
 		string donnees = "{\"player\":{\"idplayer\":\""+iduser+"\",\"id_player_invited\":\""+iduserinvited+"\",\"projet\":\"" +projectname+"\"}}";
 		//prepare the data
@@ -178,6 +178,7 @@ public void startmoocoins(){
 		//header's request
 		Dictionary<string,string> postHeader = new Dictionary<string,string>();
 		postHeader["Content-Type"] = "application/json";
+		postHeader["token"] = PlayerPrefs.GetString ("token");
 		//get the server answer
 		WWW www = new WWW (url,pData,postHeader);
 		//wait until we get the answer
@@ -191,7 +192,7 @@ public void startmoocoins(){
 	//it sav for the playergames only
 	private IEnumerator userfacebookid(string iduser,string iduserinvited)
 	{ 
-		string url = "http://backend.example/Moocoins/Invited/create?token="+PlayerPrefs.GetString("token")+"";
+		string url = "http://backend.example/Moocoins/Invited/create";
 		//set user's data on json format
 		string donnees = "{\"player\":{\"idplayer\":\""+iduser+"\",\"id_player_invited\":\""+iduserinvited+"\",\"projet\":\"" +projectname+"\"}}";
 		//prepare the data
@@ -199,6 +200,7 @@ public void startmoocoins(){
 		//header's request
 		Dictionary<string,string> postHeader = new Dictionary<string,string>();
 		postHeader["Content-Type"] = "application/json";
+		postHeader["token"] = PlayerPrefs.GetString("token");
 		//get the server answer
 		WWW www = new WWW (url,pData,postHeader);
 		//wait until we get the answer
@@ -216,7 +218,7 @@ public void startmoocoins(){
      */
 	private IEnumerator getiswasInvited(string iduser)
 	{
-		string url = "http://backend.example/Moocoins/Invited/getPlayer?token="+PlayerPrefs.GetString("token")+"";
+		string url = "http://backend.example/Moocoins/Invited/getPlayer";
 		//set user's data on json format
 		string donnees = "{\"player\":{\"id_player_invited\":\""+iduser+"\",\"moocoins\":\""+this.inivitationmoocoins+"\"}}";
 		//prepare the data
@@ -224,6 +226,7 @@ public void startmoocoins(){
 		//header's request
 		Dictionary<string,string> postHeader = new Dictionary<string,string>();
 		postHeader["Content-Type"] = "application/json"; 
+		postHeader["token"] = PlayerPrefs.GetString("token");
 		//get the server answer
 		WWW www = new WWW (url,pData,postHeader);
 		//wait until we get the answer
@@ -336,7 +339,7 @@ public void startmoocoins(){
      */
 	private IEnumerator getdbhighscore(string thetoken)
 	{
-		string url = "http://backend.example/Moocoins/party/gethighscore?token="+thetoken+"";
+		string url = "http://backend.example/Moocoins/party/gethighscore";
 		//set user's data on json format
 		string donnees = "{\"player\":{\"idplayer\":\""+IDuser+"\",\"projet\":\"" +projectname+"\"}}";
 		//prepare the data
@@ -344,6 +347,7 @@ public void startmoocoins(){
 		//header's request
 		Dictionary<string,string> postHeader = new Dictionary<string,string>();
 		postHeader["Content-Type"] = "application/json";
+		postHeader["token"] = thetoken;
 		//get the server answer
 		WWW www = new WWW (url,pData,postHeader);
 		//wait until we get the answer
@@ -366,7 +370,7 @@ public void startmoocoins(){
 	*/
 	private IEnumerator getdbmoocoins(string thetoken)
 	{
-		string url = "http://backend.example/Moocoins/party/gettotalmoocoins?token="+thetoken+"";
+		string url = "http://backend.example/Moocoins/party/gettotalmoocoins";
 		//set user's data on json format
 		string donnees = "{\"player\":{\"idplayer\":\""+IDuser+"\"}}";
 		//prepare the data
@@ -374,6 +378,7 @@ public void startmoocoins(){
 		//header's request
 		Dictionary<string,string> postHeader = new Dictionary<string,string>();
 		postHeader["Content-Type"] = "application/json";
+		postHeader["token"] = thetoken;
 		//get the server answer
 		WWW www = new WWW (url,pData,postHeader);
 		//wait until we get the answer
@@ -398,11 +403,12 @@ public void startmoocoins(){
 
 	private IEnumerator saveparty(float moocoins,float score,string thetoken)
 	{
-		string url = "http://backend.example/Moocoins/party/save?token="+thetoken+"";
+		string url = "http://backend.example/Moocoins/party/save";
 		string donnees = "{\"player\":{\"idplayer\":\""+IDuser+"\",\"projet\":\"" +projectname+"\",\"score\":\""+score+"\",\"moocoins\":\""+moocoins+"\"}}";
 		byte[] pData = System.Text.Encoding.UTF8.GetBytes(donnees.ToCharArray());
 		Dictionary<string,string> postHeader = new Dictionary<string,string>();
 		postHeader["Content-Type"] = "application/json";
+		postHeader["token"] = thetoken;
 		WWW www = new WWW (url,pData,postHeader);
 		// wait until the answer comes
 		yield return www; 
@@ -444,11 +450,12 @@ public void startmoocoins(){
 	//check if the player has already been registered
 	private IEnumerator checkplayer(string playerid, string thetoken)
 	{
-		string url = "http://backend.example/Moocoins/player/verify?token="+thetoken+"";
+		string url = "http://backend.example/Moocoins/player/verify";
 		string donnees = "{\"player\":{\"idplayer\":\""+playerid+"\"}}";
 		byte[] pData = System.Text.Encoding.UTF8.GetBytes(donnees.ToCharArray());
 		Dictionary<string,string> postHeader = new Dictionary<string,string>();
 		postHeader["Content-Type"] = "application/json";
+		postHeader["token"] = thetoken;
 		WWW www = new WWW (url,pData,postHeader);
 		yield return www;
 
@@ -468,11 +475,12 @@ public void startmoocoins(){
 	private IEnumerator PutUserIntoDB(string id, string first_name, string last_name,string thetoken)
 	{
 		//after check if the player exist we push it into the database
-		string url = "http://backend.example/Moocoins/player/create?token="+thetoken+"";
+		string url = "http://backend.example/Moocoins/player/create";
 		string donnees = "{\"player\":{\"idplayer\":\""+id+"\",\"first_name\":\""+first_name+"\",\"last_name\":\""+last_name+"\",\"name\":\""+first_name+" "+last_name+"\"}}";
 		byte[] pData = System.Text.Encoding.UTF8.GetBytes(donnees.ToCharArray());
 		Dictionary<string,string> postHeader = new Dictionary<string,string>();
 		postHeader["Content-Type"] = "application/json";
+		postHeader["token"] = thetoken;
 		WWW www = new WWW (url,pData,postHeader);
 		yield return www; 
 		if(www.error == null)

@@ -181,11 +181,12 @@ public class GameManager : MonoBehaviour
     }
     IEnumerator saveparty(float moocoins, float score, string thetoken)
     {
-        string url = "http://party-service.example/Moocoins/party/save?token=" + thetoken + string.Empty;
+        string url = "http://party-service.example/Moocoins/party/save";
         var donnees = "{\"player\":{\"idplayer\":\"" + JsonEscape(PlayerPrefs.GetString("iduser")) + "\",\"projet\":\"" + JsonEscape(FBholder.projectname) + "\",\"score\":\"" + score + "\",\"moocoins\":\"" + moocoins + "\"}}"; // JEU (ou projet!)
         var pData = System.Text.Encoding.UTF8.GetBytes(donnees);
         var postHeader = new Dictionary<string, string>();
         postHeader["Content-Type"] = "application/json";
+        postHeader["token"] = thetoken;
         WWW www = new WWW(url, pData, postHeader);
         yield return www;
         if (www.error == null)

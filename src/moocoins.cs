@@ -60,12 +60,13 @@ public class moocoins : MonoBehaviour {
 		newelement.transform.localScale = new Vector3 (1.6f, 1.6f, 1.6f);
 		eltcoins elt = newelement.GetComponent<eltcoins> ();
 		elt.name.text = dico ["name"].ToString();
-		var url = "http://api.example/Moocoins/player/getuserid?token=" + PlayerPrefs.GetString ("token") + ""; 
+		var url = "http://api.example/Moocoins/player/getuserid"; 
 		string donnees = "{\"user\":{\"name\":\""+dico ["name"].ToString() + "\"}}" ;
 		byte[] pData = System.Text.Encoding.UTF8.GetBytes(donnees);
 
 		Dictionary<string,string> postHeader = new Dictionary<string,string>();
 		postHeader.Add("Content-Type", "application/json");
+		postHeader.Add("token", PlayerPrefs.GetString ("token"));
 
 		WWW www = new WWW(url,pData , postHeader);
 		yield return www;
@@ -134,12 +135,13 @@ public class moocoins : MonoBehaviour {
 
 
 	IEnumerator getuserid (string first_name, string last_name, string thetoken) {
-		var url = "http://api.example/Moocoins/player/getuserid?token=" + thetoken + ""; 
+		var url = "http://api.example/Moocoins/player/getuserid"; 
 		string donnees = "{\"user\":{\"first_name\":\""+first_name+"\",\"last_name\":\""+last_name+"\"}}" ;
 		byte[] pData = System.Text.Encoding.UTF8.GetBytes(donnees);
 
 		Dictionary<string,string> postHeader = new Dictionary<string,string>();
 		postHeader.Add("Content-Type", "application/json");
+		postHeader.Add("token", thetoken);
 
 		WWW www = new WWW(url,pData , postHeader);
 		yield return www;
@@ -185,12 +187,13 @@ public class moocoins : MonoBehaviour {
 		StartCoroutine(askforcoins(id,coins));
 	}
 	IEnumerator askforcoins(string iddebiteur,string coins) {
-		var url = "http://api.example/Moocoins/Transaction/savetransfert?token=" + PlayerPrefs.GetString ("token") + ""; 
+		var url = "http://api.example/Moocoins/Transaction/savetransfert"; 
 		string donnees = "{\"player\":{\"idplayer\":\"" + PlayerPrefs.GetString("iduser") + "\",\"iddebiteur\":\"" + iddebiteur + "\",\"projet\":\"" +  FBholder.projectname + "\",\"operation\":\"TRANSFERT\",\"moocoins\":\"" + coins  + "\"}}" ;
 		byte[] pData = System.Text.Encoding.UTF8.GetBytes(donnees);
 
 		Dictionary<string,string> postHeader = new Dictionary<string,string>();
 		postHeader.Add("Content-Type", "application/json");
+		postHeader.Add("token", PlayerPrefs.GetString ("token"));
 
 		WWW www = new WWW(url,pData , postHeader);
 		yield return www;
@@ -200,12 +203,13 @@ public class moocoins : MonoBehaviour {
 		}
 	}
 	IEnumerator sharingcoins(string iddebiteur,string coins) {
-		var url = "http://api.example/Moocoins/Transaction/savetransfert?token=" + PlayerPrefs.GetString ("token") + ""; 
+		var url = "http://api.example/Moocoins/Transaction/savetransfert"; 
 		string donnees = "{\"player\":{\"idplayer\":\"" + PlayerPrefs.GetString("iduser") + "\",\"iddebiteur\":\"" + iddebiteur + "\",\"projet\":\"" +  FBholder.projectname + "\",\"operation\":\"DON\",\"moocoins\":\"" + coins  + "\"}}" ;
 		byte[] pData = System.Text.Encoding.UTF8.GetBytes(donnees);
 
 		Dictionary<string,string> postHeader = new Dictionary<string,string>();
 		postHeader.Add("Content-Type", "application/json");
+		postHeader.Add("token", PlayerPrefs.GetString ("token"));
 
 		WWW www = new WWW(url,pData , postHeader);
 		yield return www;
@@ -223,12 +227,13 @@ public class moocoins : MonoBehaviour {
 	}
 	IEnumerator reply () {
 		string etat = "WAITING";
-		var url = "http://api.example/Moocoins/Transaction/getTransfertToPlayer?token=" + PlayerPrefs.GetString ("token") + ""; 
+		var url = "http://api.example/Moocoins/Transaction/getTransfertToPlayer"; 
 		string donnees = "{\"id\":\"" + PlayerPrefs.GetString("iduser") + "\",\"etat\":\"" + etat + "\"}" ;
 		byte[] pData = System.Text.Encoding.UTF8.GetBytes(donnees);
 
 		Dictionary<string,string> postHeader = new Dictionary<string,string>();
 		postHeader.Add("Content-Type", "application/json");
+		postHeader.Add("token", PlayerPrefs.GetString ("token"));
 
 		WWW www = new WWW(url,pData , postHeader);
 		yield return www;
@@ -280,12 +285,13 @@ public class moocoins : MonoBehaviour {
 		StartCoroutine (askreply (etat));
 	}
 	IEnumerator askreply (string etat) {
-		var url = "http://api.example/Moocoins/Transaction/getTransfertFromPlayer?token=" + PlayerPrefs.GetString ("token") + ""; 
+		var url = "http://api.example/Moocoins/Transaction/getTransfertFromPlayer"; 
 		string donnees = "{\"id\":\"" + PlayerPrefs.GetString("iduser") + "\",\"etat\":\"" + etat + "\"}" ;
 		byte[] pData = System.Text.Encoding.UTF8.GetBytes(donnees);
 
 		Dictionary<string,string> postHeader = new Dictionary<string,string>();
 		postHeader.Add("Content-Type", "application/json");
+		postHeader.Add("token", PlayerPrefs.GetString ("token"));
 
 		WWW www = new WWW(url,pData , postHeader);
 		yield return www;
@@ -307,12 +313,13 @@ public class moocoins : MonoBehaviour {
 		}
 	}
 	IEnumerator checkcoins (string id, string reponse) {
-		var url = "http://api.example/Moocoins/Transaction/checkTransfert?token=" + PlayerPrefs.GetString ("token") + ""; 
+		var url = "http://api.example/Moocoins/Transaction/checkTransfert"; 
 		string donnees = "{\"id\":\"" + id + "\",\"reponse\":\"" + reponse + "\"}" ;
 		byte[] pData = System.Text.Encoding.UTF8.GetBytes(donnees);
 
 		Dictionary<string,string> postHeader = new Dictionary<string,string>();
 		postHeader.Add("Content-Type", "application/json");
+		postHeader.Add("token", PlayerPrefs.GetString ("token"));
 
 		WWW www = new WWW(url,pData , postHeader);
 		yield return www;
@@ -326,12 +333,13 @@ public class moocoins : MonoBehaviour {
 		StartCoroutine (partysave ());
 	}
 	IEnumerator partysave () {
-		var url = "http://api.example/Moocoins/party/getparty?token=" + PlayerPrefs.GetString ("token") + ""; 
+		var url = "http://api.example/Moocoins/party/getparty"; 
 		string donnees = "{\"player\":{\"idplayer\":\"" + PlayerPrefs.GetString("iduser") + "\",\"projet\":\"" + FBholder.projectname + "\"}}" ;
 		byte[] pData = System.Text.Encoding.UTF8.GetBytes(donnees);
 
 		Dictionary<string,string> postHeader = new Dictionary<string,string>();
 		postHeader.Add("Content-Type", "application/json");
+		postHeader.Add("token", PlayerPrefs.GetString ("token"));
 
 		WWW www = new WWW(url,pData , postHeader);
 		yield return www;
@@ -357,12 +365,13 @@ public class moocoins : MonoBehaviour {
 		StartCoroutine (invitationcoins ());
 	}
 	IEnumerator invitationcoins () {
-		var url = "http://api.example/Moocoins/Transaction/getInvitationMoocoins?token=" + PlayerPrefs.GetString ("token") + ""; 
+		var url = "http://api.example/Moocoins/Transaction/getInvitationMoocoins"; 
 		string donnees = "{\"id\":\"" + PlayerPrefs.GetString("iduser") + "\"}" ;
 		byte[] pData = System.Text.Encoding.UTF8.GetBytes(donnees);
 
 		Dictionary<string,string> postHeader = new Dictionary<string,string>();
 		postHeader.Add("Content-Type", "application/json");
+		postHeader.Add("token", PlayerPrefs.GetString ("token"));
 
 		WWW www = new WWW(url,pData , postHeader);
 		yield return www;

@@ -52,11 +52,14 @@ public class FacebookTests : Play, IClassFixture<Servers>, IDisposable
         Do("wait 1");
     }
 
-    /// <summary>Asks the backend through http_proxy, as the game does.</summary>
+    /// <summary>Asks the backend through http_proxy, as the game does, the token in its header.</summary>
     static string Post(string endpoint, string json)
     {
         using (var client = new HttpClient())
+        {
+            client.DefaultRequestHeaders.Add("token", "t");
             return client.PostAsync("http://backend.example/Moocoins/" + endpoint, new StringContent(json)).Result.Content.ReadAsStringAsync().Result;
+        }
     }
 
     [Fact]

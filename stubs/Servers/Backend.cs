@@ -1,8 +1,9 @@
 // Stand-in for the game's web backend ("Moocoins"), for use on loopback only.
 // It is the HTTP proxy named by http_proxy=http://127.0.0.1:PORT: it accepts proxy-form
-// ("POST http://backend.example/Moocoins/party/save?token=.. HTTP/1.1") and origin-form requests,
+// ("POST http://backend.example/Moocoins/party/save HTTP/1.1") and origin-form requests,
 // answers every one of them itself from a small JSON store kept in the data file, and never
 // opens a connection to any other address. The URL path picks the endpoint; the host is ignored.
+// The session token comes in the "token" header, not in the URL; a POST without one is refused.
 
 using System.Globalization;
 using System.Net;
@@ -130,6 +131,7 @@ public static class Backend
                 if (method == "CONNECT") { code = 405; type = "text/plain"; answer = "only plain http is served here"; }
                 else if (method != "POST") { type = "text/html"; answer = WebPage; }
                 else if (!Routes.TryGetValue(path, out var handler)) { code = 404; answer = Statut("unknown").ToJsonString(Wire); }
+                else if (!headers.TryGetValue("token", out var token) || token == "") { code = 401; answer = Statut("echec").ToJsonString(Wire); }
                 else
                 {
                     try { lock (Gate) answer = handler(ParseBody(body)).ToJsonString(Wire); }
@@ -146,7 +148,7 @@ public static class Backend
     static async Task Send(Stream s, int code, string type, string body, bool headOnly, CancellationToken ct)
     {
         byte[] b = Encoding.UTF8.GetBytes(body);
-        string reason = code switch { 200 => "OK", 400 => "Bad Request", 404 => "Not Found", 405 => "Method Not Allowed", 413 => "Payload Too Large", _ => "Internal Server Error" };
+        string reason = code switch { 200 => "OK", 400 => "Bad Request", 401 => "Unauthorized", 404 => "Not Found", 405 => "Method Not Allowed", 413 => "Payload Too Large", _ => "Internal Server Error" };
         await s.WriteAsync(Encoding.ASCII.GetBytes($"HTTP/1.1 {code} {reason}\r\nContent-Type: {type}; charset=utf-8\r\nContent-Length: {b.Length}\r\nConnection: close\r\n\r\n"), ct);
         if (!headOnly) await s.WriteAsync(b, ct);
     }

@@ -172,6 +172,9 @@ namespace UnityEngine
                 if (headers != null && headers.TryGetValue("Content-Type", out string type))
                     request.Content.Headers.ContentType = System.Net.Http.Headers.MediaTypeHeaderValue.Parse(type);
             }
+            if (headers != null)
+                foreach (var header in headers)
+                    if (header.Key != "Content-Type") request.Headers.TryAddWithoutValidation(header.Key, header.Value);
             System.Threading.Interlocked.Increment(ref Engine.PendingRequests);
             client.SendAsync(request).ContinueWith(async t =>
             {
