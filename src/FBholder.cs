@@ -42,6 +42,7 @@ public class FBholder : MonoBehaviour {
   private int test=1;
   public float total_mark;
   string HtmlText;
+  WWW connection;//the internet connection check, started in Awake and answered in Start
   public string invited_message="This game is very good";
   public string invited_title="come and join me";
   private static FacebookDelegate<IGraphResult> akw;
@@ -52,10 +53,13 @@ public class FBholder : MonoBehaviour {
   Uri linkphoto= new Uri("http://media.example/icon.png");
   void Awake()
   {
-			HtmlText=GetHtmlFromUri("http://google.com");//for internet connections checkings
+			connection=new WWW("http://google.com");//for internet connections checkings, without holding the start-up
 	}
-  void Start()
+  IEnumerator Start()
   {  
+		DealwithfbMenus(false);//fb features stay off until the check answers
+		yield return connection;
+		HtmlText=GetHtmlFromUri(connection);
     
 		if (PlayerPrefs.GetString ("iduser") != string.Empty) {
 			IDuser = PlayerPrefs.GetString ("iduser");
@@ -495,19 +499,18 @@ public void startmoocoins(){
 		}
 	}
 //in order to get connection 
-	public string GetHtmlFromUri(string resource)
+	public string GetHtmlFromUri(WWW resource)
 	{
 		string html = string.Empty;
-		HttpWebRequest req = (HttpWebRequest)WebRequest.Create(resource);
 		
 		try
 		{
-			using (HttpWebResponse resp = (HttpWebResponse)req.GetResponse())
+			using (Stream resp = new MemoryStream(resource.bytes))
 			{
-				bool isSuccess = (int)resp.StatusCode < 299 && (int)resp.StatusCode >= 200;
+				bool isSuccess = resource.error == null;
 				if (isSuccess)
 				{
-					using (StreamReader reader = new StreamReader(resp.GetResponseStream()))
+					using (StreamReader reader = new StreamReader(resp))
 					{
 						//We are limiting the array to 80 so we don't have
 						//to parse the entire html document

@@ -78,6 +78,18 @@ public class FacebookTests : Play, IClassFixture<Servers>, IDisposable
     }
 
     [Fact]
+    public void StartUpRunsWhileTheConnectionCheckWaitsForAnAnswer()
+    {
+        var silent = new TcpListener(IPAddress.Loopback, 0);  // takes the request and answers nothing until it stops
+        silent.Start();
+        Environment.SetEnvironmentVariable("http_proxy", "http://" + silent.LocalEndpoint);
+        SignIn("t", "Thandi", "Mokoena");
+        using (new System.Threading.Timer(_ => silent.Stop(), null, 2000, -1))
+            Start("WelcomeScene");
+        Assert.True(Engine.frameCount > 100 && Shows("button Share: Share (cannot be pressed)"));
+    }
+
+    [Fact]
     public void LeaderboardShowsOneRowPerStoredScoreAndBackClearsIt()
     {
         Welcome("s", "Sipho", "Dube", highScore: 25);
