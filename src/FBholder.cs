@@ -534,7 +534,14 @@ public void startmoocoins(){
 	public void exitgame()
 	{
 		if(Player_mark+PlayerPrefs.GetFloat("moocoins")!=0 || PlayerPrefs.GetFloat("score")!=0)
-			StartCoroutine (saveparty(Player_mark+PlayerPrefs.GetFloat("moocoins"), actualscore,PlayerPrefs.GetString("token")));
+			StartCoroutine (quitafter(saveparty(Player_mark+PlayerPrefs.GetFloat("moocoins"), actualscore,PlayerPrefs.GetString("token"))));
+		else
+			Application.Quit ();
+	}
+	//quit once the save has its answer: stored on the backend, or kept here to send at the next start
+	private IEnumerator quitafter(IEnumerator save)
+	{
+		yield return StartCoroutine (save);
 		Application.Quit ();
 	}
 }

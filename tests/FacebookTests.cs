@@ -154,7 +154,8 @@ public class FacebookTests : Play, IClassFixture<Servers>, IDisposable
     [Fact]
     public void LeavingAGameSavesScoreAndMoocoinsOnTheBackendOrKeepsThemWhenOffline()
     {
-        foreach (string proxy in new[] { null, Environment.GetEnvironmentVariable("http_proxy") })
+        string[] proxies = { null, Environment.GetEnvironmentVariable("http_proxy") };
+        foreach (string proxy in proxies)
         {
             Environment.SetEnvironmentVariable("http_proxy", proxy);
             SignIn("t", "Thandi", "Mokoena", coins: 3);
@@ -165,11 +166,17 @@ public class FacebookTests : Play, IClassFixture<Servers>, IDisposable
             Assert.True(Host.Quit);
             Assert.Equal(proxy == null ? 3 : 0, PlayerPrefs.GetFloat("moocoins"));
         }
-        Start("WelcomeScene");
-        FBholder.Player_mark = 6;
-        FBholder.actualscore = 20;
-        Find("FBholder").GetComponent<FBholder>().exitgame();
-        Assert.True(Host.Quit && System.Threading.SpinWait.SpinUntil(() => Engine.PendingRequests == 0, 15000));
+        foreach (string proxy in proxies)  // offline the save is kept here, then sent at the next start
+        {
+            Environment.SetEnvironmentVariable("http_proxy", proxy);
+            Start("WelcomeScene");
+            FBholder.Player_mark = 6;
+            FBholder.actualscore = 20;
+            Find("FBholder").GetComponent<FBholder>().exitgame();
+            Do("wait 1");
+            Assert.True(Host.Quit);
+            Assert.Equal(proxy == null ? 6 : 0, PlayerPrefs.GetFloat("moocoins"));
+        }
         string games = Post("party/getparty", "{\"player\":{\"idplayer\":\"" + id + "t\",\"projet\":\"Moorabaraba\"}}");
         Assert.Contains("\"score\":\"0\",\"moocoins\":\"3\"", games);
         Assert.Contains("\"score\":\"20\",\"moocoins\":\"6\"", games);
