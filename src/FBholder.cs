@@ -296,6 +296,10 @@ public void startmoocoins(){
 	public void leaderboard()
 	{
 		panel.SetActive (true);
+		//rows of an earlier opening go, so each player is listed once
+		foreach (Transform child in GameObject.Find("content").transform) {
+			Destroy(child.gameObject);
+		}
 		FB.API("app/scores?fields=score", HttpMethod.GET, this.leaderboardCallback);
 	}
 	public void leaderboardCallback(IGraphResult result)

@@ -97,6 +97,8 @@ public class FacebookTests : Play, IClassFixture<Servers>, IDisposable
         Do("click Leaderboard");
         Assert.True(Shows("text Name: Thandi Mokoena") && Shows("text Score: score : 40"));
         Assert.True(Shows("text Name: Sipho Dube") && Shows("text Score: score : 25"));
+        Do("click Leaderboard");
+        Assert.Equal(2, Lines.Count(l => l.StartsWith("text Name:")));
         Do("click LeaderboardBack", "click Leaderboard");
         Assert.Equal(2, Lines.Count(l => l.StartsWith("text Name:")));
     }
