@@ -40,6 +40,7 @@ public class FBholder : MonoBehaviour {
   public Text mytext;
   private int ismoocoins;
   private int test=1;
+  private int picturetries;//profile picture requests made again after an error
   public float total_mark;
   string HtmlText;
   WWW connection;//the internet connection check, started in Awake and answered in Start
@@ -108,7 +109,8 @@ void DealwithProfilePicture(IGraphResult result)
 {
 	if (result.Error != null)
 	{
-		FB.API(Util.GetPictureURL("me", 128, 128), HttpMethod.GET, DealwithProfilePicture);
+		if (picturetries++ < 2)//asked again twice at most, not forever
+			FB.API(Util.GetPictureURL("me", 128, 128), HttpMethod.GET, DealwithProfilePicture);
 		return;
 	}
 	Image userImage = FBUserAvatar.GetComponent<Image>();
