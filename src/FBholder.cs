@@ -445,7 +445,7 @@ public void startmoocoins(){
 	//after a login we put the user into the database
 	private void usetoken()
 	{		
-		if (IDuser != string.Empty) {
+		if (!string.IsNullOrEmpty(IDuser)) {
 			StartCoroutine (checkplayer (IDuser,PlayerPrefs.GetString("token")));	
 		}
 		if(PlayerPrefs.GetInt("getiswasInvited")==0)
@@ -486,7 +486,7 @@ public void startmoocoins(){
 	{
 		//after check if the player exist we push it into the database
 		string url = "http://backend.example/Moocoins/player/create";
-		string donnees = "{\"player\":{\"idplayer\":\""+id+"\",\"first_name\":\""+first_name+"\",\"last_name\":\""+last_name+"\",\"name\":\""+first_name+" "+last_name+"\"}}";
+		string donnees = "{\"player\":{\"idplayer\":\""+id+"\",\"first_name\":"+Json.Serialize(first_name)+",\"last_name\":"+Json.Serialize(last_name)+",\"name\":"+Json.Serialize(first_name+" "+last_name)+"}}";
 		byte[] pData = System.Text.Encoding.UTF8.GetBytes(donnees.ToCharArray());
 		Dictionary<string,string> postHeader = new Dictionary<string,string>();
 		postHeader["Content-Type"] = "application/json";

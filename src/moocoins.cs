@@ -61,7 +61,7 @@ public class moocoins : MonoBehaviour {
 		eltcoins elt = newelement.GetComponent<eltcoins> ();
 		elt.name.text = dico ["name"].ToString();
 		var url = "http://api.example/Moocoins/player/getuserid"; 
-		string donnees = "{\"user\":{\"name\":\""+dico ["name"].ToString() + "\"}}" ;
+		string donnees = "{\"user\":{\"name\":"+Facebook.MiniJSON.Json.Serialize(dico ["name"].ToString()) + "}}" ;
 		byte[] pData = System.Text.Encoding.UTF8.GetBytes(donnees);
 
 		Dictionary<string,string> postHeader = new Dictionary<string,string>();
@@ -127,16 +127,20 @@ public class moocoins : MonoBehaviour {
 				});
 		
 			} 
+			else {
+				Destroy (newelement);//no player of that name: the row is not listed
+			}
 		
 		} else {
 			Debug.Log("ERROR: " + www.error);
+			Destroy (newelement);
 		}
 	}
 
 
 	IEnumerator getuserid (string first_name, string last_name, string thetoken) {
 		var url = "http://api.example/Moocoins/player/getuserid"; 
-		string donnees = "{\"user\":{\"first_name\":\""+first_name+"\",\"last_name\":\""+last_name+"\"}}" ;
+		string donnees = "{\"user\":{\"first_name\":"+Facebook.MiniJSON.Json.Serialize(first_name)+",\"last_name\":"+Facebook.MiniJSON.Json.Serialize(last_name)+"}}" ;
 		byte[] pData = System.Text.Encoding.UTF8.GetBytes(donnees);
 
 		Dictionary<string,string> postHeader = new Dictionary<string,string>();
