@@ -40,8 +40,10 @@ public class FBholder : MonoBehaviour {
   public Text mytext;
   private int ismoocoins;
   private int test=1;
+  private int picturetries;//profile picture requests made again after an error
   public float total_mark;
   string HtmlText;
+  WWW connection;//the internet connection check, started in Awake and answered in Start
   public string invited_message="This game is very good";
   public string invited_title="come and join me";
   private static FacebookDelegate<IGraphResult> akw;
@@ -52,10 +54,13 @@ public class FBholder : MonoBehaviour {
   Uri linkphoto= new Uri("http://media.example/icon.png");
   void Awake()
   {
-			HtmlText=GetHtmlFromUri("http://google.com");//for internet connections checkings
+			connection=new WWW("http://google.com");//for internet connections checkings, without holding the start-up
 	}
-  void Start()
+  IEnumerator Start()
   {  
+		DealwithfbMenus(false);//fb features stay off until the check answers
+		yield return connection;
+		HtmlText=GetHtmlFromUri(connection);
     
 		if (PlayerPrefs.GetString ("iduser") != string.Empty) {
 			IDuser = PlayerPrefs.GetString ("iduser");
@@ -104,7 +109,8 @@ void DealwithProfilePicture(IGraphResult result)
 {
 	if (result.Error != null)
 	{
-		FB.API(Util.GetPictureURL("me", 128, 128), HttpMethod.GET, DealwithProfilePicture);
+		if (picturetries++ < 2)//asked again twice at most, not forever
+			FB.API(Util.GetPictureURL("me", 128, 128), HttpMethod.GET, DealwithProfilePicture);
 		return;
 	}
 	Image userImage = FBUserAvatar.GetComponent<Image>();
@@ -170,7 +176,7 @@ public void startmoocoins(){
      */
 	private IEnumerator UserInvitation(string iduser,string iduserinvited)
 	{
-		string url = "http://backend.example/Moocoins/Invited/create?token=" + PlayerPrefs.GetString ("token") + "";
+		string url = "http://backend.example/Moocoins/Invited/create";
 		//set user's data on json format
 		string donnees = "{\"player\":{\"idplayer\":\""+iduser+"\",\"id_player_invited\":\""+iduserinvited+"\",\"projet\":\"" +projectname+"\"}}";
 		//prepare the data
@@ -178,6 +184,7 @@ public void startmoocoins(){
 		//header's request
 		Dictionary<string,string> postHeader = new Dictionary<string,string>();
 		postHeader["Content-Type"] = "application/json";
+		postHeader["token"] = PlayerPrefs.GetString ("token");
 		//get the server answer
 		WWW www = new WWW (url,pData,postHeader);
 		//wait until we get the answer
@@ -191,7 +198,7 @@ public void startmoocoins(){
 	//it sav for the playergames only
 	private IEnumerator userfacebookid(string iduser,string iduserinvited)
 	{ 
-		string url = "http://backend.example/Moocoins/Invited/create?token="+PlayerPrefs.GetString("token")+"";
+		string url = "http://backend.example/Moocoins/Invited/create";
 		//set user's data on json format
 		string donnees = "{\"player\":{\"idplayer\":\""+iduser+"\",\"id_player_invited\":\""+iduserinvited+"\",\"projet\":\"" +projectname+"\"}}";
 		//prepare the data
@@ -199,6 +206,7 @@ public void startmoocoins(){
 		//header's request
 		Dictionary<string,string> postHeader = new Dictionary<string,string>();
 		postHeader["Content-Type"] = "application/json";
+		postHeader["token"] = PlayerPrefs.GetString("token");
 		//get the server answer
 		WWW www = new WWW (url,pData,postHeader);
 		//wait until we get the answer
@@ -216,7 +224,7 @@ public void startmoocoins(){
      */
 	private IEnumerator getiswasInvited(string iduser)
 	{
-		string url = "http://backend.example/Moocoins/Invited/getPlayer?token="+PlayerPrefs.GetString("token")+"";
+		string url = "http://backend.example/Moocoins/Invited/getPlayer";
 		//set user's data on json format
 		string donnees = "{\"player\":{\"id_player_invited\":\""+iduser+"\",\"moocoins\":\""+this.inivitationmoocoins+"\"}}";
 		//prepare the data
@@ -224,6 +232,7 @@ public void startmoocoins(){
 		//header's request
 		Dictionary<string,string> postHeader = new Dictionary<string,string>();
 		postHeader["Content-Type"] = "application/json"; 
+		postHeader["token"] = PlayerPrefs.GetString("token");
 		//get the server answer
 		WWW www = new WWW (url,pData,postHeader);
 		//wait until we get the answer
@@ -289,6 +298,10 @@ public void startmoocoins(){
 	public void leaderboard()
 	{
 		panel.SetActive (true);
+		//rows of an earlier opening go, so each player is listed once
+		foreach (Transform child in GameObject.Find("content").transform) {
+			Destroy(child.gameObject);
+		}
 		FB.API("app/scores?fields=score", HttpMethod.GET, this.leaderboardCallback);
 	}
 	public void leaderboardCallback(IGraphResult result)
@@ -336,7 +349,7 @@ public void startmoocoins(){
      */
 	private IEnumerator getdbhighscore(string thetoken)
 	{
-		string url = "http://backend.example/Moocoins/party/gethighscore?token="+thetoken+"";
+		string url = "http://backend.example/Moocoins/party/gethighscore";
 		//set user's data on json format
 		string donnees = "{\"player\":{\"idplayer\":\""+IDuser+"\",\"projet\":\"" +projectname+"\"}}";
 		//prepare the data
@@ -344,6 +357,7 @@ public void startmoocoins(){
 		//header's request
 		Dictionary<string,string> postHeader = new Dictionary<string,string>();
 		postHeader["Content-Type"] = "application/json";
+		postHeader["token"] = thetoken;
 		//get the server answer
 		WWW www = new WWW (url,pData,postHeader);
 		//wait until we get the answer
@@ -366,7 +380,7 @@ public void startmoocoins(){
 	*/
 	private IEnumerator getdbmoocoins(string thetoken)
 	{
-		string url = "http://backend.example/Moocoins/party/gettotalmoocoins?token="+thetoken+"";
+		string url = "http://backend.example/Moocoins/party/gettotalmoocoins";
 		//set user's data on json format
 		string donnees = "{\"player\":{\"idplayer\":\""+IDuser+"\"}}";
 		//prepare the data
@@ -374,6 +388,7 @@ public void startmoocoins(){
 		//header's request
 		Dictionary<string,string> postHeader = new Dictionary<string,string>();
 		postHeader["Content-Type"] = "application/json";
+		postHeader["token"] = thetoken;
 		//get the server answer
 		WWW www = new WWW (url,pData,postHeader);
 		//wait until we get the answer
@@ -398,11 +413,12 @@ public void startmoocoins(){
 
 	private IEnumerator saveparty(float moocoins,float score,string thetoken)
 	{
-		string url = "http://backend.example/Moocoins/party/save?token="+thetoken+"";
+		string url = "http://backend.example/Moocoins/party/save";
 		string donnees = "{\"player\":{\"idplayer\":\""+IDuser+"\",\"projet\":\"" +projectname+"\",\"score\":\""+score+"\",\"moocoins\":\""+moocoins+"\"}}";
 		byte[] pData = System.Text.Encoding.UTF8.GetBytes(donnees.ToCharArray());
 		Dictionary<string,string> postHeader = new Dictionary<string,string>();
 		postHeader["Content-Type"] = "application/json";
+		postHeader["token"] = thetoken;
 		WWW www = new WWW (url,pData,postHeader);
 		// wait until the answer comes
 		yield return www; 
@@ -429,7 +445,7 @@ public void startmoocoins(){
 	//after a login we put the user into the database
 	private void usetoken()
 	{		
-		if (IDuser != string.Empty) {
+		if (!string.IsNullOrEmpty(IDuser)) {
 			StartCoroutine (checkplayer (IDuser,PlayerPrefs.GetString("token")));	
 		}
 		if(PlayerPrefs.GetInt("getiswasInvited")==0)
@@ -444,11 +460,12 @@ public void startmoocoins(){
 	//check if the player has already been registered
 	private IEnumerator checkplayer(string playerid, string thetoken)
 	{
-		string url = "http://backend.example/Moocoins/player/verify?token="+thetoken+"";
+		string url = "http://backend.example/Moocoins/player/verify";
 		string donnees = "{\"player\":{\"idplayer\":\""+playerid+"\"}}";
 		byte[] pData = System.Text.Encoding.UTF8.GetBytes(donnees.ToCharArray());
 		Dictionary<string,string> postHeader = new Dictionary<string,string>();
 		postHeader["Content-Type"] = "application/json";
+		postHeader["token"] = thetoken;
 		WWW www = new WWW (url,pData,postHeader);
 		yield return www;
 
@@ -468,11 +485,12 @@ public void startmoocoins(){
 	private IEnumerator PutUserIntoDB(string id, string first_name, string last_name,string thetoken)
 	{
 		//after check if the player exist we push it into the database
-		string url = "http://backend.example/Moocoins/player/create?token="+thetoken+"";
-		string donnees = "{\"player\":{\"idplayer\":\""+id+"\",\"first_name\":\""+first_name+"\",\"last_name\":\""+last_name+"\",\"name\":\""+first_name+" "+last_name+"\"}}";
+		string url = "http://backend.example/Moocoins/player/create";
+		string donnees = "{\"player\":{\"idplayer\":\""+id+"\",\"first_name\":"+Json.Serialize(first_name)+",\"last_name\":"+Json.Serialize(last_name)+",\"name\":"+Json.Serialize(first_name+" "+last_name)+"}}";
 		byte[] pData = System.Text.Encoding.UTF8.GetBytes(donnees.ToCharArray());
 		Dictionary<string,string> postHeader = new Dictionary<string,string>();
 		postHeader["Content-Type"] = "application/json";
+		postHeader["token"] = thetoken;
 		WWW www = new WWW (url,pData,postHeader);
 		yield return www; 
 		if(www.error == null)
@@ -487,19 +505,18 @@ public void startmoocoins(){
 		}
 	}
 //in order to get connection 
-	public string GetHtmlFromUri(string resource)
+	public string GetHtmlFromUri(WWW resource)
 	{
 		string html = string.Empty;
-		HttpWebRequest req = (HttpWebRequest)WebRequest.Create(resource);
 		
 		try
 		{
-			using (HttpWebResponse resp = (HttpWebResponse)req.GetResponse())
+			using (Stream resp = new MemoryStream(resource.bytes))
 			{
-				bool isSuccess = (int)resp.StatusCode < 299 && (int)resp.StatusCode >= 200;
+				bool isSuccess = resource.error == null;
 				if (isSuccess)
 				{
-					using (StreamReader reader = new StreamReader(resp.GetResponseStream()))
+					using (StreamReader reader = new StreamReader(resp))
 					{
 						//We are limiting the array to 80 so we don't have
 						//to parse the entire html document
@@ -523,7 +540,14 @@ public void startmoocoins(){
 	public void exitgame()
 	{
 		if(Player_mark+PlayerPrefs.GetFloat("moocoins")!=0 || PlayerPrefs.GetFloat("score")!=0)
-			StartCoroutine (saveparty(Player_mark+PlayerPrefs.GetFloat("moocoins"), actualscore,PlayerPrefs.GetString("token")));
+			StartCoroutine (quitafter(saveparty(Player_mark+PlayerPrefs.GetFloat("moocoins"), actualscore,PlayerPrefs.GetString("token"))));
+		else
+			Application.Quit ();
+	}
+	//quit once the save has its answer: stored on the backend, or kept here to send at the next start
+	private IEnumerator quitafter(IEnumerator save)
+	{
+		yield return StartCoroutine (save);
 		Application.Quit ();
 	}
 }

@@ -52,11 +52,14 @@ public class FacebookTests : Play, IClassFixture<Servers>, IDisposable
         Do("wait 1");
     }
 
-    /// <summary>Asks the backend through http_proxy, as the game does.</summary>
+    /// <summary>Asks the backend through http_proxy, as the game does, the token in its header.</summary>
     static string Post(string endpoint, string json)
     {
         using (var client = new HttpClient())
+        {
+            client.DefaultRequestHeaders.Add("token", "t");
             return client.PostAsync("http://backend.example/Moocoins/" + endpoint, new StringContent(json)).Result.Content.ReadAsStringAsync().Result;
+        }
     }
 
     [Fact]
@@ -75,6 +78,18 @@ public class FacebookTests : Play, IClassFixture<Servers>, IDisposable
     }
 
     [Fact]
+    public void StartUpRunsWhileTheConnectionCheckWaitsForAnAnswer()
+    {
+        var silent = new TcpListener(IPAddress.Loopback, 0);  // takes the request and answers nothing until it stops
+        silent.Start();
+        Environment.SetEnvironmentVariable("http_proxy", "http://" + silent.LocalEndpoint);
+        SignIn("t", "Thandi", "Mokoena");
+        using (new System.Threading.Timer(_ => silent.Stop(), null, 2000, -1))
+            Start("WelcomeScene");
+        Assert.True(Engine.frameCount > 100 && Shows("button Share: Share (cannot be pressed)"));
+    }
+
+    [Fact]
     public void LeaderboardShowsOneRowPerStoredScoreAndBackClearsIt()
     {
         Welcome("s", "Sipho", "Dube", highScore: 25);
@@ -82,6 +97,8 @@ public class FacebookTests : Play, IClassFixture<Servers>, IDisposable
         Do("click Leaderboard");
         Assert.True(Shows("text Name: Thandi Mokoena") && Shows("text Score: score : 40"));
         Assert.True(Shows("text Name: Sipho Dube") && Shows("text Score: score : 25"));
+        Do("click Leaderboard");
+        Assert.Equal(2, Lines.Count(l => l.StartsWith("text Name:")));
         Do("click LeaderboardBack", "click Leaderboard");
         Assert.Equal(2, Lines.Count(l => l.StartsWith("text Name:")));
     }
@@ -139,7 +156,8 @@ public class FacebookTests : Play, IClassFixture<Servers>, IDisposable
     [Fact]
     public void LeavingAGameSavesScoreAndMoocoinsOnTheBackendOrKeepsThemWhenOffline()
     {
-        foreach (string proxy in new[] { null, Environment.GetEnvironmentVariable("http_proxy") })
+        string[] proxies = { null, Environment.GetEnvironmentVariable("http_proxy") };
+        foreach (string proxy in proxies)
         {
             Environment.SetEnvironmentVariable("http_proxy", proxy);
             SignIn("t", "Thandi", "Mokoena", coins: 3);
@@ -150,11 +168,17 @@ public class FacebookTests : Play, IClassFixture<Servers>, IDisposable
             Assert.True(Host.Quit);
             Assert.Equal(proxy == null ? 3 : 0, PlayerPrefs.GetFloat("moocoins"));
         }
-        Start("WelcomeScene");
-        FBholder.Player_mark = 6;
-        FBholder.actualscore = 20;
-        Find("FBholder").GetComponent<FBholder>().exitgame();
-        Assert.True(Host.Quit && System.Threading.SpinWait.SpinUntil(() => Engine.PendingRequests == 0, 15000));
+        foreach (string proxy in proxies)  // offline the save is kept here, then sent at the next start
+        {
+            Environment.SetEnvironmentVariable("http_proxy", proxy);
+            Start("WelcomeScene");
+            FBholder.Player_mark = 6;
+            FBholder.actualscore = 20;
+            Find("FBholder").GetComponent<FBholder>().exitgame();
+            Do("wait 1");
+            Assert.True(Host.Quit);
+            Assert.Equal(proxy == null ? 6 : 0, PlayerPrefs.GetFloat("moocoins"));
+        }
         string games = Post("party/getparty", "{\"player\":{\"idplayer\":\"" + id + "t\",\"projet\":\"Moorabaraba\"}}");
         Assert.Contains("\"score\":\"0\",\"moocoins\":\"3\"", games);
         Assert.Contains("\"score\":\"20\",\"moocoins\":\"6\"", games);
