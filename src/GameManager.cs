@@ -91,7 +91,7 @@ public class GameManager : MonoBehaviour
     private void Awake()
     {
         NotificationCenter.DefaultCenter.AddObserver(this, "exitgamecall");
-        if (Random.Range(0, 3) % 2 == 0)
+        if (Random.Range(0, 2) == 0)
         {
             hand = 2;
         }
@@ -888,7 +888,7 @@ public class GameManager : MonoBehaviour
         GameObject g = GameObject.Find("Game");
         for (int i = 0; i < 24; i++)
         {
-            if (g.transform.GetChild(i).name != parent)
+            if (g.transform.GetChild(i).name != parent && g.transform.GetChild(i).transform.childCount > 0 && g.transform.GetChild(i).transform.GetChild(0).name.Equals(piece))
             {            
                 if (IsBlocked(g.transform.GetChild(i).gameObject))
                 {
@@ -980,7 +980,9 @@ public class GameManager : MonoBehaviour
         bool bo = true;
         if (PlayerCanMoveOnTheBoard() == bo && !Player1MustCapture && !Player2MustCapture)
         {
-            if (AllPiecesAreBlocked("PieceForPlayer1") || AllPiecesAreBlocked("PieceForPlayer2"))
+            // Only a side that is blocked when its turn comes loses; the other side's move may
+            // free it.
+            if (AllPiecesAreBlocked("PieceForPlayer1") && hand == 1 || AllPiecesAreBlocked("PieceForPlayer2") && hand == 2)
             {                
                 if (AllPiecesAreBlocked("PieceForPlayer1") && hand == 1)
                 {
@@ -1009,8 +1011,7 @@ public class GameManager : MonoBehaviour
 
     public int RandomNumber(int min, int max)
     {
-        System.Random random = new System.Random();
-        return random.Next(min, max);
+        return Random.Range(min, max);
     }
 
     public bool NobodyCanMove()

@@ -152,6 +152,14 @@ public class InstantiateCube : MonoBehaviour
                                 PhotonNetwork.Instantiate(this.player1Prefab.name, GameObject.Find("PiecesForPlayer1").transform.GetChild(i).position, player1Prefab.transform.rotation, 0);
                             }
                             Debug.Log(PhotonNetwork.room.name);
+
+                            //pret pour les captures
+                            MyNetworkGameManager.instance.Player1MustCapture = false;
+                            MyNetworkGameManager.instance.Player2MustCapture = false;
+
+                            instanciationReussie1 = true;
+                            instanciationReussie = true;
+
                             if (inputField.text == string.Empty && PhotonNetwork.player.name == string.Empty)
                             {
                                 playerName = "player 1";
@@ -295,6 +303,14 @@ public class InstantiateCube : MonoBehaviour
                             PhotonNetwork.Instantiate(this.player1Prefab.name, GameObject.Find("PiecesForPlayer1").transform.GetChild(i).position, player1Prefab.transform.rotation, 0);
                         }
                         Debug.Log(PhotonNetwork.room.name);
+
+                        //pret pour les captures
+                        MyNetworkGameManager.instance.Player1MustCapture = false;
+                        MyNetworkGameManager.instance.Player2MustCapture = false;
+
+                        instanciationReussie1 = true;
+                        instanciationReussie = true;
+
                         if (inputField.text == string.Empty && PhotonNetwork.player.name == string.Empty)
                         {
                             playerName = "player 1";

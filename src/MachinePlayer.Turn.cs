@@ -14,13 +14,15 @@ public partial class MachinePlayer : MonoBehaviour {
 	/// <summary>
 	/// Against the computer (PlayerManager.machinepaying), plays player 1's turn whenever the hand
 	/// is player 1's, through the nextPlay of the player's level (level 1 plays nextPlay0, level 5
-	/// nextPlay4), then hands the turn back to player 2.
+	/// nextPlay4). The turn goes back to player 2 before the move, so the game-over check that
+	/// ends each nextPlay sees player 2 as the side to move.
 	/// </summary>
 	void Update() {
 		if (!GameManager.instance.machinepaying || GameManager.instance.hand != 1 || scriptbutton.isPaused
 			|| scriptbutton.testover == 1 || GameManager.instance.astuceDisplay || GameManager.instance.isGameOver) {
 			return;
 		}
+		GameManager.instance.hand = 2;
 		switch (level) {
 			case 2: nextPlay1(); break;
 			case 3: nextPlay2(); break;
@@ -28,7 +30,6 @@ public partial class MachinePlayer : MonoBehaviour {
 			case 5: nextPlay4(); break;
 			default: nextPlay0(); break;
 		}
-		GameManager.instance.hand = 2;
 	}
 
 	/// <summary>

@@ -719,13 +719,14 @@ public class OnClickRequestOwnership : Photon.MonoBehaviour
                 if (player == MyNetworkGameManager.instance.masterHand && PositionToCheck1.GetComponent<MyNetworkPlane>().item.name == "PieceForPlayer1")
                 {
                     MyNetworkGameManager.instance.Player1MustCapture = true;
-                    // The bonus applies only when the arrival square completes more than one mill:
-                    // PointsToAdd / 2 * NBMill, so two mills give 10 / 2 * 2 = 10. Integer
-                    // division drops halves, so a PointsToAdd of 15 gives 7 per mill.
+                    // The bonus applies only when the arrival square completes more than one mill.
+                    // This runs once for each of those mills, each adding PointsToAdd / 2, so two
+                    // mills give 10 / 2 * 2 = 10. Integer division drops halves, so a PointsToAdd
+                    // of 15 gives 7 per mill.
                     if (MyNetworkGameManager.instance.NBMill(MyNetworkPlane.arrivee) > 1)
                     {
                         Debug.Log("NOMBRE DE TRIOS FORMES  " + MyNetworkGameManager.instance.NBMill(MyNetworkPlane.arrivee));
-                        UpdateScore(1, PointsToAdd / 2 * MyNetworkGameManager.instance.NBMill(MyNetworkPlane.arrivee));
+                        UpdateScore(1, PointsToAdd / 2);
                         SaveHighScore();
                     }
 
@@ -748,7 +749,7 @@ public class OnClickRequestOwnership : Photon.MonoBehaviour
                     if (MyNetworkGameManager.instance.NBMill(MyNetworkPlane.arrivee) > 1)
                     {
                         Debug.Log("NOMBRE DE TRIOS FORMES  " + MyNetworkGameManager.instance.NBMill(MyNetworkPlane.arrivee));
-                        UpdateScore(2, PointsToAdd / 2 * MyNetworkGameManager.instance.NBMill(MyNetworkPlane.arrivee));
+                        UpdateScore(2, PointsToAdd / 2);
                         SaveHighScore();
                     }
                     ListeDesPionsShootable = MyNetworkGameManager.instance.shootablePieces("PieceForPlayer1");

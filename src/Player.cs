@@ -37,6 +37,8 @@ public class Player
         if (this.highLevel < levl) this.highLevel = levl;
         if (this.highScore < score) this.highScore = score;
         this.levelSCores = new List<List<int>>();
+        // Level n sits at index n-1, so each level below the given one starts with a score of 0.
+        for (int l = 1; l < this.highLevel; l++) this.levelSCores.Add(new List<int> { l, 0 });
         this.levelSCores.Add(new List<int> { this.highLevel, this.highScore });
     }
     public string getName()

@@ -106,10 +106,10 @@ public class Player1 : MonoBehaviour
                 gameobj.Add(game.transform.GetChild(i).gameObject);
             }
 
-            // The && binds tighter than ||, so a pending capture (testbouff == 1 or
-            // Player1MustCapture) enters this branch whatever was clicked; otherwise it needs one
-            // of our pieces and isEmpty(gameobj) to hold.
-            if (Target.name.Equals("PieceForPlayer1") && GameManager.instance.isEmpty(gameobj) || verifyclick.testbouff == 1 || GameManager.instance.Player1MustCapture)
+            // A click that hits no collider does nothing. The && binds tighter than ||, so a
+            // pending capture (testbouff == 1 or Player1MustCapture) enters this branch whatever
+            // was clicked; otherwise it needs one of our pieces and isEmpty(gameobj) to hold.
+            if (Target != null && (Target.name.Equals("PieceForPlayer1") && GameManager.instance.isEmpty(gameobj) || verifyclick.testbouff == 1 || GameManager.instance.Player1MustCapture))
             {
                 if (verifyclick.testbouff != 1)
                 {
@@ -235,7 +235,7 @@ public class Player1 : MonoBehaviour
 
                 }
             }
-            else if (Target.tag.Equals("Position"))
+            else if (Target != null && Target.tag.Equals("Position"))
             {
                 source.Play();
                 if (verifyclick.intialpos1 != -1)

@@ -97,9 +97,10 @@ public class Player2 : MonoBehaviour
                 // gameobj is never cleared, so every click appends the reserve slots again and the
                 // list keeps growing. isEmpty therefore sees duplicate entries.
                 for (int i = 0; i < pion2.transform.childCount; i++) gameobj.Add(pion2.transform.GetChild(i).gameObject);
-                // && binds tighter than ||. Selecting an own piece needs an empty reserve, but a
-                // pending capture lets any clicked piece through.
-                if (Target.name.Equals("PieceForPlayer2") && GameManager.instance.isEmpty(gameobj) || verifyclick.testbouff == 1 || GameManager.instance.Player2MustCapture)
+                // A click that hits no collider does nothing. && binds tighter than ||. Selecting
+                // an own piece needs an empty reserve, but a pending capture lets any clicked
+                // piece through.
+                if (Target != null && (Target.name.Equals("PieceForPlayer2") && GameManager.instance.isEmpty(gameobj) || verifyclick.testbouff == 1 || GameManager.instance.Player2MustCapture))
                 {
                     if (verifyclick.testbouff != 1) source.Play();
                     if (!Target.transform.parent.name.Equals("CaseForPlayer2Prisoner"))
@@ -197,7 +198,7 @@ public class Player2 : MonoBehaviour
                         }
                     }
                 }
-                else if (Target.tag.Equals("Position"))
+                else if (Target != null && Target.tag.Equals("Position"))
                 {
                     source.Play();
                     // A piece is selected, so this click is a move to the clicked Position.

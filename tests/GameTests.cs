@@ -44,8 +44,12 @@ public class GameTests : Play
                 Assert.Equal("PieceForPlayer" + b, GameObject.Find("PrisonForPlayer" + a).transform.GetChild(0).GetChild(0).name);
             }
             Do("tap Pos" + PlacingsB[i]);
-            if (i < 11) Assert.Equal("PieceForPlayer" + b, On("Pos" + PlacingsB[i]));
+            Assert.Equal("PieceForPlayer" + b, On("Pos" + PlacingsB[i]));
         }
+        // b is blocked, but a is to move and could free it: a's cow from Pos10 to Pos1 does not,
+        // and b, blocked on its turn, loses.
+        Assert.Equal(a, GameManager.instance.hand);
+        Do("tap Pos10", "tap Pos1");
         Assert.StartsWith("scene finalScene", Screen);
         Assert.True(Shows("text Credits: Congratulations Player " + a + " you Won!!!!"));
         Assert.True(Shows("text Score" + a + ": " + (a == 1 ? Player1.score : Player2.score)));
@@ -79,17 +83,33 @@ public class GameTests : Play
     [Fact]
     public void FinalScreenGoesBackReplaysAndExits()
     {
+        // A record at level 3: its best score stays that level's.
+        PlayerPrefs.SetString("Player 2", "Player 2;3;40;2;1:0,2:0,3:40;");
         foreach (string button in new[] { "GoBack", "Replay", "Exit" })
         {
             StartDuo();
             GameManager.instance.isGameOver = true;
             Do("wait 0.1");
             Assert.StartsWith("scene finalScene", Screen);
+            if (button == "GoBack") Assert.Equal("Player 2;3;0;2;1:0,2:0,3:40;", PlayerPrefs.GetString("Player 2"));
             Do("click " + button);
             if (button == "GoBack") Assert.StartsWith("scene IntroScene", Screen);
             if (button == "Replay") Assert.True(Engine.LoadedScene == "MooRabaraba_Scene01" && Shows("text Score2: 0"));
             Assert.Equal(button == "Exit", Host.Quit);
         }
+    }
+
+    [Fact]
+    public void AClickThatHitsNothingIsIgnoredOnEitherTurn()
+    {
+        int a = StartDuo();
+        var log = new System.IO.StringWriter();
+        System.IO.TextWriter err = System.Console.Error;
+        System.Console.SetError(log);
+        try { Do("tap GameBoard", "tap Pos2", "tap GameBoard"); }
+        finally { System.Console.SetError(err); }
+        Assert.DoesNotContain("exception", log.ToString());
+        Assert.True(On("Pos2") == "PieceForPlayer" + a && GameManager.instance.hand == 3 - a);
     }
 
     [Fact]

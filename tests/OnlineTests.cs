@@ -189,10 +189,10 @@ public class OnlineTests : Play, IClassFixture<Servers>, IDisposable
         foreach (string screen in new[] { Screen, other.Screen })
         {
             Assert.StartsWith("scene MyNetworkFinalScene", screen);
-            foreach (string line in new[] { "text Player1Name: thandi", "text Player2Name: sipho", "text Score1: 280", "text Score2: 0", "text Bonus1: + 120", "text BestScore: 280", "picture Player1WinImage" })
+            foreach (string line in new[] { "text Player1Name: thandi", "text Player2Name: sipho", "text Score1: 250", "text Score2: 0", "text Bonus1: + 120", "text BestScore: 250", "picture Player1WinImage" })
                 Assert.Contains(line + "\n", screen);
         }
-        Assert.Equal(280, PlayerPrefs.GetInt("Score"));
+        Assert.Equal(250, PlayerPrefs.GetInt("Score"));
         Do("click ReStart", "wait 1");
         Assert.StartsWith("scene IntroScene", Screen);
         Assert.False(PhotonNetwork.inRoom);
@@ -288,9 +288,10 @@ public class OnlineTests : Play, IClassFixture<Servers>, IDisposable
         Assert.Equal(0, manager.Player1Score);
         Material red = Resources.Load<Material>("Rouge");
         Assert.Equal(new[] { false, false, false, true }, theirs.Take(4).Select(c => c.GetComponent<Renderer>().sharedMaterial == red));
-        // Pos1 closes two mills at once: a bonus of 10.
+        // Pos1 closes two mills at once: each of the two checks adds 5, a bonus of 10.
         MyNetworkPlane.arrivee = Find("Pos1");
         rules.ManageMil(1, 1, 4, 7);
+        rules.ManageMil(1, 1, 2, 3);
         Assert.Equal(10, manager.Player1Score);
     }
 

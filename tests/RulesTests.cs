@@ -57,6 +57,25 @@ public class RulesTests : Play
         Assert.Equal(new[] { "Pos1", "Pos2", "Pos3" }, GameManager.instance.pionCapture("PieceForPlayer1").Select(p => p.name));
     }
 
+    /// <summary>The cow on Pos15 made the mill 22-23-24 on Pos24 and left it: it may not go
+    /// straight back while another cow of its side can move; the three blocked empty points
+    /// Pos2, Pos4 and Pos10 do not make it its side's only free cow.</summary>
+    [Fact]
+    public void ACowMayNotReturnToTheMillItLeftWhileAnotherCowOfItsSideCanMove()
+    {
+        StartDuo();
+        Arrange(new[] { 3, 5, 7, 11 }, new[] { 15, 22, 23, 1 });
+        Player2 cow = GameObject.Find("Pos15").GetComponentInChildren<Player2>();
+        cow.iswastrio = true;
+        cow.postrio = "Pos24";
+        cow.postrio1 = GameObject.Find("Pos22");
+        cow.postrio2 = GameObject.Find("Pos23");
+        GameManager.instance.hand = 2;
+        Do("tap Pos15", "tap Pos24");
+        Assert.Equal(".", On(24));
+        Assert.Equal("PieceForPlayer2", On(15));
+    }
+
     [Fact]
     public void ASideWithThreeCowsGetsItsFlyPanelAndTimerAndLosesWhenTheTimerRunsOut()
     {
