@@ -103,12 +103,7 @@ public class GameTests : Play
     public void AClickThatHitsNothingIsIgnoredOnEitherTurn()
     {
         int a = StartDuo();
-        var log = new System.IO.StringWriter();
-        System.IO.TextWriter err = System.Console.Error;
-        System.Console.SetError(log);
-        try { Do("tap GameBoard", "tap Pos2", "tap GameBoard"); }
-        finally { System.Console.SetError(err); }
-        Assert.DoesNotContain("exception", log.ToString());
+        Assert.DoesNotContain("exception", Logged("tap GameBoard", "tap Pos2", "tap GameBoard"));
         Assert.True(On("Pos2") == "PieceForPlayer" + a && GameManager.instance.hand == 3 - a);
     }
 

@@ -37,6 +37,17 @@ public abstract class Play : IDisposable
         }
     }
 
+    /// <summary>Runs the commands and returns what the game logged meanwhile.</summary>
+    protected string Logged(params string[] commands)
+    {
+        var log = new StringWriter();
+        TextWriter stderr = Console.Error;
+        Console.SetError(log);
+        try { Do(commands); }
+        finally { Console.SetError(stderr); }
+        return log.ToString();
+    }
+
     protected string Screen { get { return Host.Show(); } }
     protected string[] Lines { get { return Screen.Split('\n'); } }
     protected bool Shows(string line) { return Lines.Contains(line); }

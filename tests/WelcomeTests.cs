@@ -11,12 +11,8 @@ public class WelcomeTests : Play
         Assert.True(Shows("field PlayerName: ") && Shows("button Valid: Valid"));
         Do("type PlayerName   ", "click Valid");
         Assert.True(Shows("button Valid: Valid"));
-        var log = new System.IO.StringWriter();
-        System.IO.TextWriter stderr = System.Console.Error;
-        System.Console.SetError(log);
-        Do("type PlayerName thandi", "key Space");
-        System.Console.SetError(stderr);
-        Assert.True(Shows("field PlayerName: THANDI") && !log.ToString().Contains("exception"), "a space typed in the name starts no game: " + log);
+        string log = Logged("type PlayerName thandi", "key Space");
+        Assert.True(Shows("field PlayerName: THANDI") && !log.Contains("exception"), "a space typed in the name starts no game: " + log);
         Do("click Valid");
         Assert.True(Shows("text WelcomeText: WELCOME THANDI"));
         Assert.DoesNotContain("field PlayerName", Screen);
