@@ -291,7 +291,7 @@ public partial class MachinePlayer : MonoBehaviour {
                 canAtrio.Add(moveNext2);
             }
 
-            // ieie. 13, 18 확인
+            // iii. 13, 18 확인
             moveNext1 = GameObject.Find("Pos13");
             moveNext2 = GameObject.Find("Pos18");
             if (moveNext1 != null && moveNext2 != null && moveNext1.GetComponent<Plane>() != null && moveNext2.GetComponent<Plane>() != null &&

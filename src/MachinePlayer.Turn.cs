@@ -2,8 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /**
- * Members that MachinePlayer's other files use but none of them declared: the colours of both
- * sides, the computer's reserve, the turn state and the scene's MachinePlayer.
+ * The colours of both sides, the computer's reserve, the turn state and the scene's MachinePlayer.
  * player-1 --> robot ("Vert", pieces "PieceForPlayer1", reserve "PiecesForPlayer1")
  * player-2 --> human ("Rouge", pieces "PieceForPlayer2")
  */

@@ -1,4 +1,4 @@
-// The Facebook features and the Moocoins backend (issue 5), against the servers stand-in started
+// The Facebook features and the Moocoins backend, against the servers stand-in started
 // once for the class on a free loopback port; each test has its own Facebook store and players.
 using System;
 using System.Diagnostics;

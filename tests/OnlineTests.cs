@@ -1,4 +1,4 @@
-// Online play (issue 6): this process's game (thandi, player 1) and a second game, a host process
+// Online play: this process's game (thandi, player 1) and a second game, a host process
 // started beside it (sipho, player 2), play through the relay of the servers stand-in, started once
 // for the class on a free loopback port.
 using System;
