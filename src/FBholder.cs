@@ -46,7 +46,6 @@ public class FBholder : MonoBehaviour {
   WWW connection;//the internet connection check, started in Awake and answered in Start
   public string invited_message="This game is very good";
   public string invited_title="come and join me";
-  private static FacebookDelegate<IGraphResult> akw;
   public string sharepicture = "http://media.example/icon.png";
   public string sharelinkcaption="Come and join me";
   public string sharelinkname="Checkout my Moorabaraba!";
@@ -322,7 +321,7 @@ public void startmoocoins(){
 	IEnumerator  board(Dictionary<string,object> dico,float score)
 	{
 		GameObject content = GameObject.Find("content");
-		GameObject newelement = GameObject.Instantiate(leaderboardelement) as GameObject;
+		GameObject newelement = GameObject.Instantiate(leaderboardelement);
 		elementlearder elt = newelement.GetComponent<elementlearder>();
 		//put data to the game object
 		elt.name.text=dico["name"].ToString();

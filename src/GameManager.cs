@@ -54,7 +54,6 @@ public class GameManager : MonoBehaviour
     private GameObject g;
     private GameObject g1;
     public static int testback = 0;
-    private static Dictionary<string,int> aky;
     public static GameManager instance
     {
         get
@@ -312,8 +311,7 @@ public class GameManager : MonoBehaviour
                     hand = 2;
                 }
             }
-            bool t = true;
-            if (PlayerCanMoveOnTheBoard() == t && !Player1MustCapture && !Player2MustCapture)
+            if (PlayerCanMoveOnTheBoard() && !Player1MustCapture && !Player2MustCapture)
             {
                 if (NbPiecesRestantes("PieceForPlayer2") == 3)
                 {
@@ -978,8 +976,7 @@ public class GameManager : MonoBehaviour
 
     public void checkIfGameOver()
     {
-        bool bo = true;
-        if (PlayerCanMoveOnTheBoard() == bo && !Player1MustCapture && !Player2MustCapture)
+        if (PlayerCanMoveOnTheBoard() && !Player1MustCapture && !Player2MustCapture)
         {
             // Only a side that is blocked when its turn comes loses; the other side's move may
             // free it.
@@ -1376,8 +1373,7 @@ public class GameManager : MonoBehaviour
     {
         List<GameObject> L = new List<GameObject>();
         GameObject p = GameObject.Find("Game");
-        bool bo = true;
-        if (instance.AllPiecesAreInMills(name) == bo)
+        if (instance.AllPiecesAreInMills(name))
         {
             for (int i = 0; i < 24; i++)
             {

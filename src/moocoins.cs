@@ -55,7 +55,7 @@ public class moocoins : MonoBehaviour {
 		}
 	}
 	IEnumerator board(Dictionary<string,object> dico) {
-		GameObject content = GameObject.Find ("content") as GameObject;
+		GameObject content = GameObject.Find ("content");
 		GameObject newelement = Instantiate(boardelement);
 		newelement.transform.localScale = new Vector3 (1.6f, 1.6f, 1.6f);
 		eltcoins elt = newelement.GetComponent<eltcoins> ();
@@ -252,7 +252,7 @@ public class moocoins : MonoBehaviour {
 		}
 	}
 	IEnumerator putreply (string id,string name,string coins,string date,string playerid) {
-		GameObject content = GameObject.Find ("content1") as GameObject;
+		GameObject content = GameObject.Find ("content1");
 		GameObject newelement = Instantiate(boardelementreply);
 		newelement.transform.localScale = new Vector3 (1.3f, 1.3f, 1.3f);
 		eltreply elt = newelement.GetComponent<eltreply> ();
@@ -302,7 +302,7 @@ public class moocoins : MonoBehaviour {
 		if (www.error == null) {
 			var json = JSON.Parse(www.text);
 			if (json ["result"].Value != "empty") {
-				GameObject content = GameObject.Find ("content4") as GameObject;
+				GameObject content = GameObject.Find ("content4");
 				for (int i = 0; i < json ["result"].Count; i++) {
 					GameObject newelement = Instantiate (request);
 					newelement.transform.localScale = new Vector3 (1.3f, 1.3f, 1.3f);
@@ -350,7 +350,7 @@ public class moocoins : MonoBehaviour {
 		if (www.error == null) {
 			var json = JSON.Parse(www.text);
 			if (json ["result"].Value != "empty") {
-				GameObject content = GameObject.Find ("content2") as GameObject;
+				GameObject content = GameObject.Find ("content2");
 				for (int i = 0; i < json ["result"].Count; i++) {
 					GameObject newelement = Instantiate (boardelementparty);
 					eltparty elt = newelement.GetComponent<eltparty> ();
@@ -382,7 +382,7 @@ public class moocoins : MonoBehaviour {
 		if (www.error == null) {
 			var json = JSON.Parse(www.text);
 			if (json ["result"].Value != "empty") {
-				GameObject content = GameObject.Find ("content3") as GameObject;
+				GameObject content = GameObject.Find ("content3");
 				for (int i = 0; i < json ["result"].Count; i++) {
 					GameObject newelement = Instantiate (boardelementreceived);
 					newelement.transform.localScale = new Vector3 (1.3f, 1.3f, 1.3f);
