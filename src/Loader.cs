@@ -35,11 +35,11 @@ public class Loader : MonoBehaviour
     }
 
    /// <summary>
-   /// uln is the scene to load and sln is the caption shown on the overlay. The bar and text are
-   /// found by the tags "progressBar" and "text" after the overlay is activated, because inactive
-   /// objects are not returned by tag lookup.
+   /// unityLevelName is the scene to load and screenLevelName is the caption shown on the overlay.
+   /// The bar and text are found by the tags "progressBar" and "text" after the overlay is
+   /// activated, because inactive objects are not returned by tag lookup.
    /// </summary>
-   public IEnumerator displayLoadingScreen(string uln, string sln)
+   public IEnumerator displayLoadingScreen(string unityLevelName, string screenLevelName)
 	{
     	background.SetActive(true);
         logo.SetActive(true);
@@ -51,10 +51,10 @@ public class Loader : MonoBehaviour
 	
         // loadProgress is in percent, the bar's X scale from 0 to 1 as in the loop below.
         pb.transform.localScale = new Vector3(loadProgress / 100f, pb.transform.localScale.y, pb.transform.localScale.z);
-        loadinglevelText.GetComponent<Text>().text = sln;
+        loadinglevelText.GetComponent<Text>().text = screenLevelName;
         text.GetComponent<Text>().text = "Loading Progress " + loadProgress + " %";
 
-        AsyncOperation async = Application.LoadLevelAsync (uln);
+        AsyncOperation async = Application.LoadLevelAsync (unityLevelName);
 
 		// while the scene hasn't fully loaded, keep displaying the loading screen
 		while (!async.isDone) {

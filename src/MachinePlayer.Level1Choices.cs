@@ -38,268 +38,266 @@ public partial class MachinePlayer : MonoBehaviour {
 		} else if (tr == GameObject.Find ("Pos24")) {
 			return null;
 		}
-		// Pos2 and Pos1 here are just the two flanking positions being tested. They are not the
-		// board squares that carry the same names.
-		GameObject Pos1, Pos2;
+		GameObject cr, cr1;
 		List<GameObject> liste = new List<GameObject>();
 		if (tr.gameObject == GameObject.Find ("Pos2")) {
-			Pos2 = GameObject.Find ("Pos1");
-			Pos1 = GameObject.Find ("Pos3");
-			if (Pos2 != null && Pos1 != null && Pos2.GetComponent<Plane> () != null && Pos1.GetComponent<Plane> () != null)
-				if (Pos2.GetComponent<Plane> ().item)
-					if (Pos1.GetComponent<Plane> ().item)
-						if (Pos2.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
-							if(Pos1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
-								liste.Add (Pos2);
-								liste.Add (Pos1);
+			cr1 = GameObject.Find ("Pos1");
+			cr = GameObject.Find ("Pos3");
+			if (cr1 != null && cr != null && cr1.GetComponent<Plane> () != null && cr.GetComponent<Plane> () != null)
+				if (cr1.GetComponent<Plane> ().item)
+					if (cr.GetComponent<Plane> ().item)
+						if (cr1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
+							if(cr.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
+								liste.Add (cr1);
+								liste.Add (cr);
 							}
 						}
 			return liste;			
 		} else if (tr.gameObject == GameObject.Find ("Pos5")) {
-			Pos2 = GameObject.Find ("Pos4");
-			Pos1 = GameObject.Find ("Pos6");
-			if (Pos2 != null && Pos1 != null && Pos2.GetComponent<Plane> () != null && Pos1.GetComponent<Plane> () != null)
-				if (Pos2.GetComponent<Plane> ().item)
-					if (Pos1.GetComponent<Plane> ().item)
-						if (Pos2.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
-							if(Pos1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
-								liste.Add (Pos2);
-								liste.Add (Pos1);
+			cr1 = GameObject.Find ("Pos4");
+			cr = GameObject.Find ("Pos6");
+			if (cr1 != null && cr != null && cr1.GetComponent<Plane> () != null && cr.GetComponent<Plane> () != null)
+				if (cr1.GetComponent<Plane> ().item)
+					if (cr.GetComponent<Plane> ().item)
+						if (cr1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
+							if(cr.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
+								liste.Add (cr1);
+								liste.Add (cr);
 							}
 						}
 
 
 			// Pos5 lies on two lines, so a second pair is checked and up to four entries can be
 			// returned.
-			Pos2 = GameObject.Find ("Pos2");
-			Pos1 = GameObject.Find ("Pos8");
-			if (Pos2 != null && Pos1 != null && Pos2.GetComponent<Plane> () != null && Pos1.GetComponent<Plane> () != null)
-				if (Pos2.GetComponent<Plane> ().item)
-					if (Pos1.GetComponent<Plane> ().item)
-						if (Pos2.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
-							if(Pos1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
-								liste.Add (Pos2);
-								liste.Add (Pos1);
+			cr1 = GameObject.Find ("Pos2");
+			cr = GameObject.Find ("Pos8");
+			if (cr1 != null && cr != null && cr1.GetComponent<Plane> () != null && cr.GetComponent<Plane> () != null)
+				if (cr1.GetComponent<Plane> ().item)
+					if (cr.GetComponent<Plane> ().item)
+						if (cr1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
+							if(cr.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
+								liste.Add (cr1);
+								liste.Add (cr);
 							}
 						}
 			return liste;
 		} else if (tr.gameObject == GameObject.Find ("Pos8")) {
-			Pos2 = GameObject.Find ("Pos7");
-			Pos1 = GameObject.Find ("Pos9");
-			if (Pos2 != null && Pos1 != null && Pos2.GetComponent<Plane> () != null && Pos1.GetComponent<Plane> () != null)
-				if (Pos2.GetComponent<Plane> ().item)
-					if (Pos1.GetComponent<Plane> ().item)
-						if (Pos2.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
-							if(Pos1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
-								liste.Add (Pos2);
-								liste.Add (Pos1);
+			cr1 = GameObject.Find ("Pos7");
+			cr = GameObject.Find ("Pos9");
+			if (cr1 != null && cr != null && cr1.GetComponent<Plane> () != null && cr.GetComponent<Plane> () != null)
+				if (cr1.GetComponent<Plane> ().item)
+					if (cr.GetComponent<Plane> ().item)
+						if (cr1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
+							if(cr.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
+								liste.Add (cr1);
+								liste.Add (cr);
 							}
 						}
 			return liste;
 		} else if (tr.gameObject == GameObject.Find ("Pos17")) {
-			Pos2 = GameObject.Find ("Pos16");
-			Pos1 = GameObject.Find ("Pos18");
-			if (Pos2 != null && Pos1 != null && Pos2.GetComponent<Plane> () != null && Pos1.GetComponent<Plane> () != null)
-				if (Pos2.GetComponent<Plane> ().item)
-					if (Pos1.GetComponent<Plane> ().item)
-						if (Pos2.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
-							if(Pos1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
-								liste.Add (Pos2);
-								liste.Add (Pos1);
+			cr1 = GameObject.Find ("Pos16");
+			cr = GameObject.Find ("Pos18");
+			if (cr1 != null && cr != null && cr1.GetComponent<Plane> () != null && cr.GetComponent<Plane> () != null)
+				if (cr1.GetComponent<Plane> ().item)
+					if (cr.GetComponent<Plane> ().item)
+						if (cr1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
+							if(cr.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
+								liste.Add (cr1);
+								liste.Add (cr);
 							}
 						}
 			return liste;	
 		} else if (tr.gameObject == GameObject.Find ("Pos23")) {
-			Pos2 = GameObject.Find ("Pos22");
-			Pos1 = GameObject.Find ("Pos24");
-			if (Pos2 != null && Pos1 != null && Pos2.GetComponent<Plane> () != null && Pos1.GetComponent<Plane> () != null)
-				if (Pos2.GetComponent<Plane> ().item)
-					if (Pos1.GetComponent<Plane> ().item)
-						if (Pos2.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
-							if(Pos1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
-								liste.Add (Pos2);
-								liste.Add (Pos1);
+			cr1 = GameObject.Find ("Pos22");
+			cr = GameObject.Find ("Pos24");
+			if (cr1 != null && cr != null && cr1.GetComponent<Plane> () != null && cr.GetComponent<Plane> () != null)
+				if (cr1.GetComponent<Plane> ().item)
+					if (cr.GetComponent<Plane> ().item)
+						if (cr1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
+							if(cr.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
+								liste.Add (cr1);
+								liste.Add (cr);
 							}
 						}
 			return liste;			
 		} else if (tr.gameObject == GameObject.Find ("Pos20")) {
-			Pos2 = GameObject.Find ("Pos19");
-			Pos1 = GameObject.Find ("Pos21");
-			if (Pos2 != null && Pos1 != null && Pos2.GetComponent<Plane> () != null && Pos1.GetComponent<Plane> () != null)
-				if (Pos2.GetComponent<Plane> ().item)
-					if (Pos1.GetComponent<Plane> ().item)
-						if (Pos2.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
-							if(Pos1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
-								liste.Add (Pos2);
-								liste.Add (Pos1);
+			cr1 = GameObject.Find ("Pos19");
+			cr = GameObject.Find ("Pos21");
+			if (cr1 != null && cr != null && cr1.GetComponent<Plane> () != null && cr.GetComponent<Plane> () != null)
+				if (cr1.GetComponent<Plane> ().item)
+					if (cr.GetComponent<Plane> ().item)
+						if (cr1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
+							if(cr.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
+								liste.Add (cr1);
+								liste.Add (cr);
 							}
 						}
 			
 			// Like Pos5, Pos20 checks a second line, so up to four entries can come back.
-			Pos2 = GameObject.Find ("Pos17");
-			Pos1 = GameObject.Find ("Pos23");
-			if (Pos2 != null && Pos1 != null && Pos2.GetComponent<Plane> () != null && Pos1.GetComponent<Plane> () != null)
-				if (Pos2.GetComponent<Plane> ().item)
-					if (Pos1.GetComponent<Plane> ().item)
-						if (Pos2.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
-							if(Pos1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
-								liste.Add (Pos2);
-								liste.Add (Pos1);
+			cr1 = GameObject.Find ("Pos17");
+			cr = GameObject.Find ("Pos23");
+			if (cr1 != null && cr != null && cr1.GetComponent<Plane> () != null && cr.GetComponent<Plane> () != null)
+				if (cr1.GetComponent<Plane> ().item)
+					if (cr.GetComponent<Plane> ().item)
+						if (cr1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
+							if(cr.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
+								liste.Add (cr1);
+								liste.Add (cr);
 							}
 						}
 			return liste;	
 		} else if (tr.gameObject == GameObject.Find ("Pos10")) {
-			Pos2 = GameObject.Find ("Pos1");
-			Pos1 = GameObject.Find ("Pos22");
-			if (Pos2 != null && Pos1 != null && Pos2.GetComponent<Plane> () != null && Pos1.GetComponent<Plane> () != null)
-				if (Pos2.GetComponent<Plane> ().item != null)
-					if (Pos1.GetComponent<Plane> ().item != null)
-						if (Pos2.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
-							if(Pos1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
-								liste.Add (Pos2);
-								liste.Add (Pos1);
+			cr1 = GameObject.Find ("Pos1");
+			cr = GameObject.Find ("Pos22");
+			if (cr1 != null && cr != null && cr1.GetComponent<Plane> () != null && cr.GetComponent<Plane> () != null)
+				if (cr1.GetComponent<Plane> ().item != null)
+					if (cr.GetComponent<Plane> ().item != null)
+						if (cr1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
+							if(cr.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
+								liste.Add (cr1);
+								liste.Add (cr);
 							}
 						}
 			return liste;	
 		} else if (tr.gameObject == GameObject.Find ("Pos11")) {
-			Pos2 = GameObject.Find ("Pos10");
-			Pos1 = GameObject.Find ("Pos12");
-			if (Pos2 != null && Pos1 != null && Pos2.GetComponent<Plane> () != null && Pos1.GetComponent<Plane> () != null)
-				if (Pos2.GetComponent<Plane> ().item)
-					if (Pos1.GetComponent<Plane> ().item)
-						if (Pos2.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
-							if(Pos1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
-								liste.Add (Pos2);
-								liste.Add (Pos1);
+			cr1 = GameObject.Find ("Pos10");
+			cr = GameObject.Find ("Pos12");
+			if (cr1 != null && cr != null && cr1.GetComponent<Plane> () != null && cr.GetComponent<Plane> () != null)
+				if (cr1.GetComponent<Plane> ().item)
+					if (cr.GetComponent<Plane> ().item)
+						if (cr1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
+							if(cr.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
+								liste.Add (cr1);
+								liste.Add (cr);
 							}
 						}
 			
 			// Pos11 also checks a second line, so up to four entries can come back.
-			Pos2 = GameObject.Find ("Pos4");
-			Pos1 = GameObject.Find ("Pos19");
-			if (Pos2 != null && Pos1 != null && Pos2.GetComponent<Plane> () != null && Pos1.GetComponent<Plane> () != null)
-				if (Pos2.GetComponent<Plane> ().item)
-					if (Pos1.GetComponent<Plane> ().item)
-						if (Pos2.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
-							if(Pos1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
-								liste.Add (Pos2);
-								liste.Add (Pos1);
+			cr1 = GameObject.Find ("Pos4");
+			cr = GameObject.Find ("Pos19");
+			if (cr1 != null && cr != null && cr1.GetComponent<Plane> () != null && cr.GetComponent<Plane> () != null)
+				if (cr1.GetComponent<Plane> ().item)
+					if (cr.GetComponent<Plane> ().item)
+						if (cr1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
+							if(cr.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
+								liste.Add (cr1);
+								liste.Add (cr);
 							}
 						}
 			return liste;
 		} else if (tr.gameObject == GameObject.Find ("Pos12")) {
-			Pos2 = GameObject.Find ("Pos7");
-			Pos1 = GameObject.Find ("Pos16");
-			if (Pos2 != null && Pos1 != null && Pos2.GetComponent<Plane> () != null && Pos1.GetComponent<Plane> () != null)
-				if (Pos2.GetComponent<Plane> ().item)
-					if (Pos1.GetComponent<Plane> ().item)
-						if (Pos2.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
-							if(Pos1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
-								liste.Add (Pos2);
-								liste.Add (Pos1);
+			cr1 = GameObject.Find ("Pos7");
+			cr = GameObject.Find ("Pos16");
+			if (cr1 != null && cr != null && cr1.GetComponent<Plane> () != null && cr.GetComponent<Plane> () != null)
+				if (cr1.GetComponent<Plane> ().item)
+					if (cr.GetComponent<Plane> ().item)
+						if (cr1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
+							if(cr.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
+								liste.Add (cr1);
+								liste.Add (cr);
 							}
 						}
 			return liste;	
 		} else if (tr.gameObject == GameObject.Find ("Pos13")) {
-			Pos2 = GameObject.Find ("Pos9");
-			Pos1 = GameObject.Find ("Pos18");
-			if (Pos2 != null && Pos1 != null && Pos2.GetComponent<Plane> () != null && Pos1.GetComponent<Plane> () != null)
-				if (Pos2.GetComponent<Plane> ().item)
-					if (Pos1.GetComponent<Plane> ().item)
-						if (Pos2.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
-							if(Pos1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
-								liste.Add (Pos2);
-								liste.Add (Pos1);
+			cr1 = GameObject.Find ("Pos9");
+			cr = GameObject.Find ("Pos18");
+			if (cr1 != null && cr != null && cr1.GetComponent<Plane> () != null && cr.GetComponent<Plane> () != null)
+				if (cr1.GetComponent<Plane> ().item)
+					if (cr.GetComponent<Plane> ().item)
+						if (cr1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
+							if(cr.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
+								liste.Add (cr1);
+								liste.Add (cr);
 							}
 						}
 			
 		} else if (tr.gameObject == GameObject.Find ("Pos15")) {
-			Pos2 = GameObject.Find ("Pos3");
-			Pos1 = GameObject.Find ("Pos24");
-			if (Pos2 != null && Pos1 != null && Pos2.GetComponent<Plane> () != null && Pos1.GetComponent<Plane> () != null)
-				if (Pos2.GetComponent<Plane> ().item)
-					if (Pos1.GetComponent<Plane> ().item)
-						if (Pos2.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
-							if(Pos1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
-								liste.Add (Pos2);
-								liste.Add (Pos1);
+			cr1 = GameObject.Find ("Pos3");
+			cr = GameObject.Find ("Pos24");
+			if (cr1 != null && cr != null && cr1.GetComponent<Plane> () != null && cr.GetComponent<Plane> () != null)
+				if (cr1.GetComponent<Plane> ().item)
+					if (cr.GetComponent<Plane> ().item)
+						if (cr1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
+							if(cr.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
+								liste.Add (cr1);
+								liste.Add (cr);
 							}
 						}
 			
 		} else if (tr.gameObject == GameObject.Find ("Pos14")) {
-			Pos2 = GameObject.Find ("Pos13");
-			Pos1 = GameObject.Find ("Pos15");
-			if (Pos2 != null && Pos1 != null && Pos2.GetComponent<Plane> () != null && Pos1.GetComponent<Plane> () != null)
-				if (Pos2.GetComponent<Plane> ().item)
-					if (Pos1.GetComponent<Plane> ().item)
-						if (Pos2.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
-							if(Pos1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
-								liste.Add (Pos2);
-								liste.Add (Pos1);
+			cr1 = GameObject.Find ("Pos13");
+			cr = GameObject.Find ("Pos15");
+			if (cr1 != null && cr != null && cr1.GetComponent<Plane> () != null && cr.GetComponent<Plane> () != null)
+				if (cr1.GetComponent<Plane> ().item)
+					if (cr.GetComponent<Plane> ().item)
+						if (cr1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
+							if(cr.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
+								liste.Add (cr1);
+								liste.Add (cr);
 							}
 						}
 
-			Pos2 = GameObject.Find ("Pos6");
-			Pos1 = GameObject.Find ("Pos21");
-			if (Pos2 != null && Pos1 != null && Pos2.GetComponent<Plane> () != null && Pos1.GetComponent<Plane> () != null)
-				if (Pos2.GetComponent<Plane> ().item)
-					if (Pos1.GetComponent<Plane> ().item)
-						if (Pos2.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
-							if(Pos1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
-								liste.Add (Pos2);
-								liste.Add (Pos1);
+			cr1 = GameObject.Find ("Pos6");
+			cr = GameObject.Find ("Pos21");
+			if (cr1 != null && cr != null && cr1.GetComponent<Plane> () != null && cr.GetComponent<Plane> () != null)
+				if (cr1.GetComponent<Plane> ().item)
+					if (cr.GetComponent<Plane> ().item)
+						if (cr1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
+							if(cr.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
+								liste.Add (cr1);
+								liste.Add (cr);
 							}
 						}
 			return liste;	
 		} else if (tr.gameObject == GameObject.Find ("Pos4")) {
-			Pos2 = GameObject.Find ("Pos1");
-			Pos1 = GameObject.Find ("Pos7");
-			if (Pos2 != null && Pos1 != null && Pos2.GetComponent<Plane> () != null && Pos1.GetComponent<Plane> () != null)
-				if (Pos2.GetComponent<Plane> ().item)
-					if (Pos1.GetComponent<Plane> ().item)
-						if (Pos2.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
-							if(Pos1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
-								liste.Add (Pos2);
-								liste.Add (Pos1);
+			cr1 = GameObject.Find ("Pos1");
+			cr = GameObject.Find ("Pos7");
+			if (cr1 != null && cr != null && cr1.GetComponent<Plane> () != null && cr.GetComponent<Plane> () != null)
+				if (cr1.GetComponent<Plane> ().item)
+					if (cr.GetComponent<Plane> ().item)
+						if (cr1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
+							if(cr.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
+								liste.Add (cr1);
+								liste.Add (cr);
 							}
 						}
 			return liste;	
 		} else if (tr.gameObject == GameObject.Find ("Pos19")) {
-			Pos2 = GameObject.Find ("Pos16");
-			Pos1 = GameObject.Find ("Pos22");
-			if (Pos2 != null && Pos1 != null && Pos2.GetComponent<Plane> () != null && Pos1.GetComponent<Plane> () != null)
-				if (Pos2.GetComponent<Plane> ().item)
-					if (Pos1.GetComponent<Plane> ().item)
-						if (Pos2.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
-							if(Pos1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
-								liste.Add (Pos2);
-								liste.Add (Pos1);
+			cr1 = GameObject.Find ("Pos16");
+			cr = GameObject.Find ("Pos22");
+			if (cr1 != null && cr != null && cr1.GetComponent<Plane> () != null && cr.GetComponent<Plane> () != null)
+				if (cr1.GetComponent<Plane> ().item)
+					if (cr.GetComponent<Plane> ().item)
+						if (cr1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
+							if(cr.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
+								liste.Add (cr1);
+								liste.Add (cr);
 							}
 						}
 			return liste;	
 		} else if (tr.gameObject == GameObject.Find ("Pos6")) {
-			Pos2 = GameObject.Find ("Pos3");
-			Pos1 = GameObject.Find ("Pos9");
-			if (Pos2 != null && Pos1 != null && Pos2.GetComponent<Plane> () != null && Pos1.GetComponent<Plane> () != null)
-				if (Pos2.GetComponent<Plane> ().item)
-					if (Pos1.GetComponent<Plane> ().item)
-						if (Pos2.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
-							if(Pos1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
-								liste.Add (Pos2);
-								liste.Add (Pos1);
+			cr1 = GameObject.Find ("Pos3");
+			cr = GameObject.Find ("Pos9");
+			if (cr1 != null && cr != null && cr1.GetComponent<Plane> () != null && cr.GetComponent<Plane> () != null)
+				if (cr1.GetComponent<Plane> ().item)
+					if (cr.GetComponent<Plane> ().item)
+						if (cr1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
+							if(cr.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
+								liste.Add (cr1);
+								liste.Add (cr);
 							}
 						}
 			return liste;
 		} else if (tr.gameObject == GameObject.Find ("Pos21")) {
-			Pos2 = GameObject.Find ("Pos18");
-			Pos1 = GameObject.Find ("Pos24");
-			if (Pos2 != null && Pos1 != null && Pos2.GetComponent<Plane> () != null && Pos1.GetComponent<Plane> () != null)
-				if (Pos2.GetComponent<Plane> ().item)
-					if (Pos1.GetComponent<Plane> ().item)
-						if (Pos2.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
-							if(Pos1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
-								liste.Add (Pos2);
-								liste.Add (Pos1);
+			cr1 = GameObject.Find ("Pos18");
+			cr = GameObject.Find ("Pos24");
+			if (cr1 != null && cr != null && cr1.GetComponent<Plane> () != null && cr.GetComponent<Plane> () != null)
+				if (cr1.GetComponent<Plane> ().item)
+					if (cr.GetComponent<Plane> ().item)
+						if (cr1.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()) {
+							if(cr.GetComponent<Plane> ().item.name.ToUpper () == color.ToUpper ()){
+								liste.Add (cr1);
+								liste.Add (cr);
 							}
 						}
 

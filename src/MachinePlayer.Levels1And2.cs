@@ -29,7 +29,7 @@ public partial class MachinePlayer : MonoBehaviour {
 						GameObject voisinColour = voisinsCoulores[j];//B7
 						List<GameObject> voisinsMemeCouleur = GameManager.instance.VoisinsMemeCouleur(voisinColour);
 
-						bool boo = false;
+						bool lineFound = false;
 						if (voisinsMemeCouleur != null && voisinsMemeCouleur.Count != 0)
 						{
 							for (int k = 0; k < voisinsMemeCouleur.Count; k++)
@@ -40,11 +40,11 @@ public partial class MachinePlayer : MonoBehaviour {
 								// point closes that pair into a trio.
 								if (getNextPosition(voisinColour, voisinMemeCouleur) == pos)
 								{
-									boo = true;
+									lineFound = true;
 									break;
 								}
 							}
-							if (boo)
+							if (lineFound)
 							{
 								List<GameObject> seconds = GameManager.instance.VoisinsDeCouleur(pos, MyColour);
 
@@ -383,28 +383,28 @@ public partial class MachinePlayer : MonoBehaviour {
 	/// </summary>
 	public GameObject getNextOppositeMove()
 	{
-		List<GameObject> oppositePositions;
-		List<GameObject> voisins = null;
+		List<GameObject> voisins;
+		List<GameObject> oppositePositions = null;
 		GameObject col = null;
 		bool bTrouve = false;
-		voisins = ColouredPositions(OppositeColour);
-		if (voisins != null && voisins.Count != 0)
+		oppositePositions = ColouredPositions(OppositeColour);
+		if (oppositePositions != null && oppositePositions.Count != 0)
 		{
-			for (int i = 0; i < voisins.Count && !bTrouve; i++)
+			for (int i = 0; i < oppositePositions.Count && !bTrouve; i++)
 			{
-				GameObject pos = voisins.ToArray()[i];
+				GameObject pos = oppositePositions.ToArray()[i];
 
-				oppositePositions = GameManager.instance.VoisinsMemeCouleur(pos);
-				if (oppositePositions != null && oppositePositions.Count != 0)
+				voisins = GameManager.instance.VoisinsMemeCouleur(pos);
+				if (voisins != null && voisins.Count != 0)
 				{
-					for (int j = 0; j < oppositePositions.Count; j++)
+					for (int j = 0; j < voisins.Count; j++)
 					{
-						GameObject nPos = oppositePositions.ToArray()[j];
+						GameObject nPos = voisins.ToArray()[j];
 						col = getNextPosition(pos, nPos);
 
 						if (col != null)
 						{
-							j = oppositePositions.Count;
+							j = voisins.Count;
 							bTrouve = true;
 						}
 					}

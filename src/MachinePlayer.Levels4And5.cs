@@ -553,7 +553,7 @@ public partial class MachinePlayer:MonoBehaviour
     public void Capture4()
     {
 		GameObject positionElement;
-		GameObject theElementToCapture = TokeepPosition ();
+		GameObject toKeep = TokeepPosition ();
         List<GameObject> ListElementPositions = new List<GameObject>();
 
 		if (MyBackCoins.Count > 0) {
@@ -592,10 +592,10 @@ public partial class MachinePlayer:MonoBehaviour
             	positionElement = getElementToCapture ();
 			}
         }
-        if (positionElement != null && theElementToCapture != null)
+        if (positionElement != null && toKeep != null)
         {
             // The captured piece is the first child of the chosen position object.
-            move(positionElement.transform.GetChild(0).gameObject, theElementToCapture);
+            move(positionElement.transform.GetChild(0).gameObject, toKeep);
         }
 
         List<GameObject> pieces = ColouredPositions(OppositeColour);

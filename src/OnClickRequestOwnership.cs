@@ -195,9 +195,9 @@ public class OnClickRequestOwnership : Photon.MonoBehaviour
                 MyNetworkGameManager.instance.Player2MustCapture = false;
                 // Vert marks player 1's pieces offered for capture. Once one is taken, the rest go
                 // back to Player1InitialMat.
-                Material rouge = Resources.Load("Vert", typeof(Material)) as Material;
+                Material vert = Resources.Load("Vert", typeof(Material)) as Material;
                 Material origMat = Resources.Load("Player1InitialMat", typeof(Material)) as Material;
-                ResetMaterial(rouge, origMat);
+                ResetMaterial(vert, origMat);
 
                 // Each capture is worth PointsToAdd, which is 10 by default.
                 UpdateScore(2, PointsToAdd);

@@ -248,10 +248,10 @@ public class Player1 : MonoBehaviour
                     {
                         obj = GameObject.Find("Game").transform.GetChild(verifyclick.intialpos1 - 12).GetChild(0).gameObject;
                     }
-                    GameObject run = GameObject.Find("PiecesForPlayer1");
-                    for (int i = 0; i < run.transform.childCount; i++)
+                    GameObject reserve = GameObject.Find("PiecesForPlayer1");
+                    for (int i = 0; i < reserve.transform.childCount; i++)
                     {
-                        gameobj.Add(run.transform.GetChild(i).gameObject);
+                        gameobj.Add(reserve.transform.GetChild(i).gameObject);
                     }
 
                     // While reserve pieces remain, only a piece selected from the reserve (index
@@ -453,38 +453,38 @@ public class Player1 : MonoBehaviour
         // a line gets its line data refreshed before the capture phase starts.
         if (GameManager.instance.ManageMilWithFlag(1) == 1)
         {
-            GameObject one = GameObject.Find("Game");
+            GameObject grille = GameObject.Find("Game");
             // Assumes "Game" has 24 board positions as its first children.
             for (int i = 0; i < 24; i++)
             {
-                if (one.transform.GetChild(i).transform.childCount > 0)
+                if (grille.transform.GetChild(i).transform.childCount > 0)
                 {
-                    if (one.transform.GetChild(i).transform.GetChild(0).name.Equals("PieceForPlayer1"))
+                    if (grille.transform.GetChild(i).transform.GetChild(0).name.Equals("PieceForPlayer1"))
                     {
-                        if (GameManager.instance.Mill(one.transform.GetChild(i).gameObject))
+                        if (GameManager.instance.Mill(grille.transform.GetChild(i).gameObject))
                         {
                             // For the piece just moved in the movement phase with no moves since,
                             // the previous partners are kept in postrio3 and postrio4 instead of
                             // overwriting postrio.
-                            if (verifyclick.actualpos1 >= 12 && Plane.arrivee == one.transform.GetChild(i).gameObject && one.transform.GetChild(i).transform.GetChild(0).gameObject.GetComponent<Player1>().nbdeplacement == 0)
+                            if (verifyclick.actualpos1 >= 12 && Plane.arrivee == grille.transform.GetChild(i).gameObject && grille.transform.GetChild(i).transform.GetChild(0).gameObject.GetComponent<Player1>().nbdeplacement == 0)
                             {
-                                one.transform.GetChild(i).transform.GetChild(0).gameObject.GetComponent<Player1>().postrio3 = one.transform.GetChild(i).transform.GetChild(0).gameObject.GetComponent<Player1>().postrio1;
-                                one.transform.GetChild(i).transform.GetChild(0).gameObject.GetComponent<Player1>().postrio4 = one.transform.GetChild(i).transform.GetChild(0).gameObject.GetComponent<Player1>().postrio2;
+                                grille.transform.GetChild(i).transform.GetChild(0).gameObject.GetComponent<Player1>().postrio3 = grille.transform.GetChild(i).transform.GetChild(0).gameObject.GetComponent<Player1>().postrio1;
+                                grille.transform.GetChild(i).transform.GetChild(0).gameObject.GetComponent<Player1>().postrio4 = grille.transform.GetChild(i).transform.GetChild(0).gameObject.GetComponent<Player1>().postrio2;
                             }
                             else
                             {
-                                one.transform.GetChild(i).transform.GetChild(0).gameObject.GetComponent<Player1>().postrio = one.transform.GetChild(i).gameObject.name;
+                                grille.transform.GetChild(i).transform.GetChild(0).gameObject.GetComponent<Player1>().postrio = grille.transform.GetChild(i).gameObject.name;
 
                             }
 
-                            one.transform.GetChild(i).transform.GetChild(0).gameObject.GetComponent<Player1>().iswastrio = true;
+                            grille.transform.GetChild(i).transform.GetChild(0).gameObject.GetComponent<Player1>().iswastrio = true;
 
-                            one.transform.GetChild(i).transform.GetChild(0).gameObject.GetComponent<Player1>().nbdeplacement = 0;
-                            if (GameManager.listrio1.Exists(x => x == one.transform.GetChild(i).gameObject))
+                            grille.transform.GetChild(i).transform.GetChild(0).gameObject.GetComponent<Player1>().nbdeplacement = 0;
+                            if (GameManager.listrio1.Exists(x => x == grille.transform.GetChild(i).gameObject))
                             {
                                 foreach (GameObject temp in GameManager.listrio1)
                                 {
-                                    if (temp != one.transform.GetChild(i).gameObject)
+                                    if (temp != grille.transform.GetChild(i).gameObject)
                                     {
                                         duo.Add(temp);
                                     }
@@ -493,8 +493,8 @@ public class Player1 : MonoBehaviour
 
                                 // Assumes listrio1 holds this position plus exactly two partners,
                                 // so duo has two entries here.
-                                one.transform.GetChild(i).transform.GetChild(0).gameObject.GetComponent<Player1>().postrio1 = duo[0];
-                                one.transform.GetChild(i).transform.GetChild(0).gameObject.GetComponent<Player1>().postrio2 = duo[1];
+                                grille.transform.GetChild(i).transform.GetChild(0).gameObject.GetComponent<Player1>().postrio1 = duo[0];
+                                grille.transform.GetChild(i).transform.GetChild(0).gameObject.GetComponent<Player1>().postrio2 = duo[1];
                             }
 
                             // duo is replaced rather than reused, so the next piece collects its

@@ -214,8 +214,8 @@ public class Player2 : MonoBehaviour
                             obj = GameObject.Find("Game").transform.GetChild(verifyclick.intialpos - 12).GetChild(0).gameObject;
                         }
 
-                        GameObject pion1 = GameObject.Find("PiecesForPlayer2");
-                        for (int i = 0; i < pion1.transform.childCount; i++) gameobj.Add(pion1.transform.GetChild(i).gameObject);
+                        GameObject reserve = GameObject.Find("PiecesForPlayer2");
+                        for (int i = 0; i < reserve.transform.childCount; i++) gameobj.Add(reserve.transform.GetChild(i).gameObject);
                         // While reserve pieces remain, only reserve pieces (index below 12) may be
                         // placed, and they can go to any position.
                         if (!GameManager.instance.isEmpty(gameobj))
