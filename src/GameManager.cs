@@ -121,6 +121,9 @@ public class GameManager : MonoBehaviour
         gtransform = g.transform;
         g1transform = g1.transform;
         isGameOver = false;
+        // A new game ends with its own end flags, not an earlier game's.
+        PlayerManager.instance.gameOver1 = PlayerManager.instance.gameOver2 = false;
+        PlayerManager.instance.gameOver3 = PlayerManager.instance.gameOver4 = false;
         PiecesForPlayer1Temp = PiecesForPlayer1;
         PiecesForPlayer2Temp = PiecesForPlayer2;
         TimeRemainingForV = maxTime;
@@ -325,7 +328,7 @@ public class GameManager : MonoBehaviour
                     nbrr = NbPiecesRestantes("PieceForPlayer2");
                     TimeRemainingForV -= Time.deltaTime;
                 }
-                if (TimeRemainingForV <= 0 || TimeRemainingForR <= 0)
+                if ((TimeRemainingForV <= 0 || TimeRemainingForR <= 0) && scriptbutton.testover == 0)
                 {
                     instance.isGameOver = true;
                 }

@@ -190,6 +190,24 @@ public class ComputerTests : Play
         Assert.Equal("PieceForPlayer1", On(24));
     }
 
+    /// <summary>The person, flying with three cows and a score of 500 at level 1, lets the clock
+    /// run out: the game is saved once, its score and marker stay while the end panel shows, and
+    /// Menu saves that score.</summary>
+    [Fact]
+    public void TheFlyingSidesClockEndsTheGameOnceAndMenuSavesItsScore()
+    {
+        ComputerToPlay(1, new[] { 1, 2, 4, 7, 9 }, new[] { 16, 18, 24 }, true, () => Player2.score = 500);
+        Do("wait 121");
+        Assert.Equal(1, scriptbutton.testover);
+        int score = PlayerManager.instance.Player2_Score;
+        float mark = FBholder.Player_mark;
+        Do("wait 5");
+        Assert.Equal(score, PlayerManager.instance.Player2_Score);
+        Assert.Equal(mark, FBholder.Player_mark);
+        Do("click Menu");
+        Assert.StartsWith("ZOLA;1;" + score + ";2;1:" + score + ";", PlayerPrefs.GetString("ZOLA"));
+    }
+
     /// <summary>Two points would each complete the person's line and no point beside either is
     /// free: the tie-breaks still pick one, the computer places there and hands the turn back.</summary>
     [Fact]

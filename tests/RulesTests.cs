@@ -106,8 +106,10 @@ public class RulesTests : Play
         Assert.Equal(".", On(1));
     }
 
+    /// <summary>Player 1 loses a game; after Replay, player 2 loses the next one and gets no
+    /// level bonus from the first game's end.</summary>
     [Fact]
-    public void FewerThanThreeCowsEndTheGame()
+    public void FewerThanThreeCowsEndTheGameAndOnlyThatGamesWinnerGetsTheLevelBonus()
     {
         StartDuo();
         Arrange(new[] { 1, 2 }, new[] { 22, 23, 20, 16 });
@@ -116,5 +118,13 @@ public class RulesTests : Play
         Assert.True(PlayerManager.instance.gameOver3);
         Assert.StartsWith("scene finalScene", Screen);
         Assert.True(Shows("text Credits: Congratulations Player 2 you Won!!!!"));
+        Do("click Replay");
+        Assert.StartsWith("scene MooRabaraba_Scene01", Screen);
+        Arrange(new[] { 2, 3, 10 }, new[] { 22, 23 });
+        GameManager.instance.hand = 1;
+        Do("tap Pos10", "tap Pos1", "tap Pos22", "tap Pos23", "tap Pos24");
+        Assert.StartsWith("scene finalScene", Screen);
+        Assert.True(Shows("text Credits: Congratulations Player 1 you Won!!!!"));
+        Assert.True(Shows("text Score2: 10") && Shows("text Points2: 0"), Screen);
     }
 }
