@@ -341,6 +341,9 @@ public class GameManager : MonoBehaviour
         drapeau = playerWhoGiveHand;
         hand = 0;
         capturing = 0;
+        // A fly is no move: the last move's mill is not counted again for the side that flew.
+        Plane.depart = null;
+        Plane.arrivee = null;
     }
 
     public List<GameObject> NeighboursOfPosition(GameObject position)

@@ -76,18 +76,22 @@ public class RulesTests : Play
         Assert.Equal("PieceForPlayer2", On(15));
     }
 
+    /// <summary>Player 1's mill 1-2-3 and its capture leave player 2 at three cows; player 2's
+    /// Fly hands the turn on with no capture pending from that mill.</summary>
     [Fact]
     public void ASideWithThreeCowsGetsItsFlyPanelAndTimerAndLosesWhenTheTimerRunsOut()
     {
         StartDuo();
-        Arrange(new[] { 1, 2, 4, 5, 12 }, new[] { 22, 23, 20 });
-        GameManager.instance.hand = 2;
-        Do("wait 1");
-        Assert.True(Shows("button FlyPlayer2: Fly") && Shows("text TimerPlayer2: 1:58"));
+        Arrange(new[] { 1, 2, 6, 16 }, new[] { 18, 20, 22, 23 });
+        GameManager.instance.hand = 1;
+        Do("tap Pos6", "tap Pos3", "tap Pos18", "wait 1");
+        Assert.True(Shows("button FlyPlayer2: Fly") && Shows("text TimerPlayer2: 1:58"), Screen);
         Assert.DoesNotContain("FlyPlayer1", Screen);
         Do("click FlyPlayer2");
-        Assert.Equal(new[] { "Pos3", "Pos6", "Pos7" }, GameManager.instance.FindPiecesToFly("PieceForPlayer2").Select(c => c.transform.parent.name));
+        Assert.Equal(new[] { "Pos4", "Pos5", "Pos6" }, GameManager.instance.FindPiecesToFly("PieceForPlayer2").Select(c => c.transform.parent.name));
+        Assert.False(GameManager.instance.Player2MustCapture);
         Assert.Equal(1, GameManager.instance.hand);
+        Assert.True(Shows("text Instruction: Player 1  Turn"), Screen);
         Do("wait 120");
         Assert.StartsWith("scene finalScene", Screen);
     }
